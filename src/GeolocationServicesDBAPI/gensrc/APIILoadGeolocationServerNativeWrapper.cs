@@ -1,0 +1,56 @@
+using System;
+using Autodesk.Revit.Proxy.DB;
+using Autodesk.Revit.Proxy.Exceptions;
+using Autodesk.Revit.Proxy.Exceptions.Contexts;
+
+namespace Autodesk.Revit.Proxy.DB.Geolocation.Services
+{
+    internal unsafe class ILoadGeolocationServerNativeWrapper : IGeolocationServerNativeWrapper, ILoadGeolocationServerBase
+    {
+        internal ILoadGeolocationServerNativeWrapper(ILoadGeolocationServer * nativeIGeolocationServerInterface, bool owned) : 
+                base((IGeolocationServer*)nativeIGeolocationServerInterface, owned)
+        {
+        }
+        internal ILoadGeolocationServerNativeWrapper(ILoadGeolocationServer * nativeIGeolocationServerInterface) : base((IGeolocationServer*)nativeIGeolocationServerInterface)
+        {
+        }
+        private void Deleting()
+        {
+            ReleaseUnmanagedResources(true);
+            GC.SuppressFinalize(this);
+        }
+        private void Finalizing()
+        {
+            ReleaseUnmanagedResources(false);
+        }
+
+        protected virtual void ReleaseUnmanagedResources(bool disposing)
+        {
+        }
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                try
+                {
+                    Deleting();
+                }
+                finally
+                {
+                    base.Dispose(disposing);
+                }
+            }
+            else
+            {
+                try
+                {
+                    Finalizing();
+                }
+                finally
+                {
+                    base.Dispose(disposing);
+                }
+            }
+        }
+    }
+}
