@@ -44,7 +44,7 @@ internal partial class Module1
         {
             if (convParam != null)
             {
-                if (convParam.Option == ManagedProxyToNativeOption.NullToEmpty)
+                if (convParam.Option == ManagedProxyToNativeOption.ReturnNullWithNoValidationError)
                 {
                     *(long*)nativeObj = 0L;
                     return;
@@ -65,7 +65,7 @@ internal partial class Module1
         {
             if (convParam != null)
             {
-                if (convParam.Option == ManagedProxyToNativeOption.NullToEmpty)
+                if (convParam.Option == ManagedProxyToNativeOption.ReturnNullWithNoValidationError)
                 {
                     *(long*)nativeObj = 0L;
                     return;
@@ -86,7 +86,7 @@ internal partial class Module1
         {
             if (convParam != null)
             {
-                if (convParam.Option == ManagedProxyToNativeOption.NullToEmpty)
+                if (convParam.Option == ManagedProxyToNativeOption.ReturnNullWithNoValidationError)
                 {
                     *(long*)nativeObj = 0L;
                     return;
@@ -117,7 +117,7 @@ internal partial class Module1
         {
             if (convParam != null)
             {
-                if (convParam.Option == ManagedProxyToNativeOption.NullToEmpty)
+                if (convParam.Option == ManagedProxyToNativeOption.ReturnNullWithNoValidationError)
                 {
                     *(long*)nativeObj = 0L;
                     return;
@@ -158,7 +158,7 @@ internal partial class Module1
         {
             if (convParam != null)
             {
-                if (convParam.Option == ManagedProxyToNativeOption.NullToEmpty)
+                if (convParam.Option == ManagedProxyToNativeOption.ReturnNullWithNoValidationError)
                 {
                     *(long*)nativeObj = 0L;
                     return;
@@ -210,7 +210,7 @@ internal partial class Module1
         {
             if (convParam != null)
             {
-                if (convParam.Option == ManagedProxyToNativeOption.NullToEmpty)
+                if (convParam.Option == ManagedProxyToNativeOption.ReturnNullWithNoValidationError)
                 {
                     *(long*)nativeObj = 0L;
                     return;
@@ -244,7 +244,7 @@ internal partial class Module1
         {
             if (convParam != null)
             {
-                if (convParam.Option == ManagedProxyToNativeOption.NullToEmpty)
+                if (convParam.Option == ManagedProxyToNativeOption.ReturnNullWithNoValidationError)
                 {
                     *(long*)nativeObj = 0L;
                     return;
@@ -391,6 +391,25 @@ internal partial class Module1
         ConvertCrsEncodingTypeMapFromNative(nativeObj, ref managedObj, apiproxytype_tag_map);
     }
 
+    internal unsafe static void ConvertCrsEncodingTypeMapFromNative(CoordinateSystem* nativeObj, ref IDictionary<CrsEncodingTypeProxy, string> managedObj, _api_proxytype_tag_map tag)
+    {
+        std.ListElement* head = PeekListHead((CoordinateSystems.ListHandle*)nativeObj);
+        CoordinateSystems.IteratorBase it = default;
+        CoordinateSystems.IteratorSentinel end = default;
+        CopyListNodeLink((std.ListNodeLink*)head, (std.PointerSlot*)&it);
+        *(long*)&end = (long)head;
+        Dictionary<CrsEncodingTypeProxy, string> map = new Dictionary<CrsEncodingTypeProxy, string>();
+        while (IteratorNotEqual(&it, &end))
+        {
+            long node = *(long*)&it;
+            string value = null;
+            ReadNativeString((AString*)(node + 24), ref value);
+            map[(CrsEncodingTypeProxy)(*(int*)(node + 16))] = value;
+            CopyListNodeLink((std.ListNodeLink*)node, (std.PointerSlot*)&it);
+        }
+        managedObj = map;
+    }
+
     internal unsafe static void ToNativeCrsEncodingType(ref CrsEncodingTypeProxy managedObj, CrsEncodingType.Enum* nativeObj, ManagedProxyToNativeParameter convParam)
     {
         *(int*)nativeObj = (int)managedObj;
@@ -460,6 +479,12 @@ internal partial class Module1
         ConvertGeolocationBaseToProxy(nativeObj, ref managedObj);
     }
 
+    internal unsafe static void ConvertGeolocationBaseToProxy(FrameCounter* nativeObj, ref GeolocationBaseProxy managedObj)
+    {
+        GeolocationBase* pNativeObj = TakeGeolocationBase(nativeObj);
+        managedObj = (GeolocationBaseProxy)GeolocationBaseProxy_GeolocationBase_Creator(pNativeObj, true);
+    }
+
     internal unsafe static void ToManagedTransformOrNull(SessionKey* nativeObj, ref TransformProxy managedObj)
     {
         if (*(long*)nativeObj == 0L)
@@ -506,6 +531,21 @@ internal partial class Module1
     {
         _api_proxytype_tag_arr apiproxytype_tag_arr = default;
         ConvertXyzListFromNative(nativeObj, ref managedObj, apiproxytype_tag_arr);
+    }
+
+    internal unsafe static void ConvertXyzListFromNative(Point* nativeObj, ref IList<XYZProxy> managedObj, _api_proxytype_tag_arr tag)
+    {
+        std70.XyzIterator it = default;
+        std70.XyzIterator last = default;
+        SetXyzIteratorTarget(&it, (XYZUtils.XYZ*)(*(long*)nativeObj));
+        SetXyzIteratorTarget(&last, (XYZUtils.XYZ*)((long*)nativeObj)[1]);
+        List<XYZProxy> list = new List<XYZProxy>();
+        for (; !XyzIteratorEquals(&it, &last); AdvanceXyzIterator(&it))
+        {
+            XYZUtils.XYZ* xyz = DerefXyzIterator(&it);
+            list.Add(new XYZProxy(xyz->X, xyz->Y, xyz->Z));
+        }
+        managedObj = list;
     }
 
     internal unsafe static void ToManagedForgeTypeIdOrNull(StreamPosition* nativeObj, ref ForgeTypeIdProxy managedObj)
@@ -659,10 +699,45 @@ internal partial class Module1
         ConvertLoadGeolocationDataProxyToNative(managedObj, nativeObj, convParam);
     }
 
+    internal unsafe static void ConvertLoadGeolocationDataProxyToNative(LoadGeolocationDataProxy managedObj, LoadGeolocationData** nativeObj, ManagedProxyToNativeParameter convParam)
+    {
+        if (managedObj == null)
+        {
+            if (convParam == null)
+            {
+                return;
+            }
+            if (convParam.Option == ManagedProxyToNativeOption.ReturnNullWithNoValidationError)
+            {
+                *(long*)nativeObj = 0L;
+                return;
+            }
+            string text = "APILoadGeolocationDataProxyTypeConverter::ManagedToNative";
+            throw new ArgumentNullExceptionProxy(new FunctionIdProxy("F:\\Ship_0_1\\2027_px64\\Source\\GeolocationServices\\GeolocationServicesDBAPI\\inc\\APILoadGeolocationDataProxyTypeConverter.h", 75, text), convParam.ArgName, convParam.ToString());
+        }
+        *nativeObj = (LoadGeolocationData*)managedObj.getNativeObjectAsGeolocationData();
+    }
+
     internal unsafe static void ToManagedGeolocationJsonRecordList(JobTicket* nativeObj, ref IList<GeolocationJsonRecordProxy> managedObj)
     {
         _api_proxytype_tag_ownerarr apiproxytype_tag_ownerarr = default;
         ConvertJsonRecordFromNative(nativeObj, ref managedObj, apiproxytype_tag_ownerarr);
+    }
+
+    internal unsafe static void ConvertJsonRecordFromNative(JobTicket* nativeObj, ref IList<GeolocationJsonRecordProxy> managedObj, _api_proxytype_tag_ownerarr tag)
+    {
+        std70.PointerIterator it = default;
+        std70.PointerIterator last = default;
+        SetPointerIteratorTarget(&it, (ContextSlot*)(*(long*)nativeObj));
+        SetPointerIteratorTarget(&last, (ContextSlot*)((long*)nativeObj)[1]);
+        List<GeolocationJsonRecordProxy> list = new List<GeolocationJsonRecordProxy>();
+        for (; !PointerIteratorEquals(&it, &last); AdvancePointerIterator(&it))
+        {
+            GeolocationJsonRecordProxy record = null;
+            TakeGeolocationJsonRecord(DerefPointerIterator(&it), ref record);
+            list.Add(record);
+        }
+        managedObj = list;
     }
 
     internal unsafe static void ToManagedForgeTypeId(ForgeTypeId* nativeObj, ref ForgeTypeIdProxy managedObj)

@@ -3,6 +3,9 @@ using System.Runtime.InteropServices;
 namespace Autodesk.Revit{
 internal class GeolocationDataWeakPointer:IDisposable{
 private unsafe TagCache*m_weakPtr=null;
+internal unsafe GeolocationDataWeakPointer(GeolocationData*ptr){m_weakPtr=Module1.SetGeolocationDataPointer((TagCache*)Module1.AllocateMemory(8),ptr);}
+[return: MarshalAs(UnmanagedType.U1)]
+internal unsafe bool isValid(){bool val=m_weakPtr!=null&&Module1.GetGeolocationDataPointer(m_weakPtr)!=null;GC.KeepAlive(this);return val;}
 void DestroyPointer(){try{deleteWeakPointer();}finally{}}
 void FinalizePointer(){try{deleteWeakPointer();}finally{}}
 internal unsafe GeolocationData*getValidPtr(){
@@ -29,6 +32,23 @@ namespace Autodesk.Revit.Proxy.DB.Geolocation.Services {
 internal partial class GeolocationDataProxy:IDisposable{
 protected readonly Autodesk.Revit.GeolocationDataWeakPointer m_wpRefObject;
 protected unsafe GeolocationData*m_pOwnedObject=null;
+unsafe internal GeolocationDataProxy(GeolocationData*
+@object,[MarshalAs(UnmanagedType.U1)]bool owned){if(owned){m_pOwnedObject=@object;m_wpRefObject=new Autodesk.Revit.GeolocationDataWeakPointer(null);}
+else{m_wpRefObject=new Autodesk.Revit.GeolocationDataWeakPointer(@object);}}
+unsafe internal GeolocationDataProxy(GeolocationData*
+@object):this(@object,false){}
+~GeolocationDataProxy(){Dispose(false);}
+internal virtual unsafe void ReleaseUnmanagedResources([MarshalAs(UnmanagedType.U1)]bool disposing){
+GeolocationData*val;
+GeolocationData*mgPtr=(GeolocationData*)m_pOwnedObject;
+if(mgPtr!=null){
+if(disposing){GeolocationData*rawPtr=mgPtr;Module1.ResetGeolocationData(rawPtr);Module1.FreeGeoData(
+(void*)rawPtr);}
+else if (Module1.GetRevitApplicationHandle()!=null) {DiscardedObjectsHospice*dohPtr=Module1.GetHospiceFromApplication(Module1.GetRevitApplicationHandle());
+GeolocationData*rawPtr=(GeolocationData*)m_pOwnedObject;Module1.DiscardGeolocationData(dohPtr,rawPtr);
+}else if(Module1.IsNativeRuntimeReady()){val=(GeolocationData*)m_pOwnedObject;
+if((val!=null)){Module1.ResetGeolocationData(val);Module1.FreeGeoData((void*)val);}}
+m_pOwnedObject=null;}}
 void DisposeNative(){try{ReleaseUnmanagedResources(true);GC.SuppressFinalize(this);}finally{}}
 void FinalizeNative(){try {ReleaseUnmanagedResources(false);}finally {}}
 public unsafe bool IsValidObject{
@@ -74,6 +94,11 @@ try{DisposeNative();}finally{base.Dispose(true);}}
 else{try {ReleaseUnmanagedResources(false);}finally{
 base.Dispose(false);}}}}
 internal class AdvancedGeolocationDataProxy:CreateGeolocationDataProxy{
+unsafe internal AdvancedGeolocationDataProxy(AdvancedGeolocationData*
+@object,[MarshalAs(UnmanagedType.U1)]bool owned)
+:base((CreateGeolocationData*)@object,owned){}
+internal unsafe AdvancedGeolocationData*
+getNativeObjectAsAdvancedGeolocationData(){return (AdvancedGeolocationData*)getValidObject();}
 void DisposeNative(){try{ReleaseUnmanagedResources(true);GC.SuppressFinalize(this);}
 finally{}}
 void FinalizeNative(){try {ReleaseUnmanagedResources(false);}finally {}}
@@ -84,6 +109,11 @@ try{DisposeNative();}finally{base.Dispose(true);}}
 else{try {ReleaseUnmanagedResources(false);}finally{
 base.Dispose(false);}}}}
 internal class BasicGeolocationDataProxy:CreateGeolocationDataProxy{
+unsafe internal BasicGeolocationDataProxy(BasicGeolocationData*
+@object,[MarshalAs(UnmanagedType.U1)]bool owned)
+:base((CreateGeolocationData*)@object,owned){}
+internal unsafe BasicGeolocationData*
+getNativeObjectAsBasicGeolocationData(){return (BasicGeolocationData*)getValidObject();}
 void DisposeNative(){try{ReleaseUnmanagedResources(true);GC.SuppressFinalize(this);}
 finally{}}
 void FinalizeNative(){try {ReleaseUnmanagedResources(false);}finally {}}
@@ -98,6 +128,9 @@ namespace Autodesk.Revit{
 internal partial class GeographicalCoordinateWeakPointer:IDisposable{
 private unsafe OffsetTable*m_weakPtr=null;
 internal unsafe GeographicalCoordinateWeakPointer():this(null){}
+internal unsafe GeographicalCoordinateWeakPointer(GeographicalCoordinate*ptr){m_weakPtr=Module1.SetCoordinatePointer((OffsetTable*)Module1.AllocateMemory(8),ptr);}
+[return: MarshalAs(UnmanagedType.U1)]
+internal unsafe bool isValid(){bool val=m_weakPtr!=null&&Module1.GetCoordinatePointer(m_weakPtr)!=null;GC.KeepAlive(this);return val;}
 void DestroyPointer(){try{deleteWeakPointer();}finally{}}
 void FinalizePointer(){try{deleteWeakPointer();}finally{}}
 internal unsafe GeographicalCoordinate*getValidPtr(){
@@ -124,6 +157,10 @@ namespace Autodesk.Revit.Proxy.DB.Geolocation {
 internal class GeographicalCoordinateProxy:IDisposable{
 protected readonly Autodesk.Revit.GeographicalCoordinateWeakPointer m_wpRefObject;
 protected unsafe GeographicalCoordinate*m_pOwnedObject=null;
+unsafe internal GeographicalCoordinateProxy(GeographicalCoordinate*
+@object,[MarshalAs(UnmanagedType.U1)]bool owned){if(owned){m_pOwnedObject=@object;m_wpRefObject=new Autodesk.Revit.GeographicalCoordinateWeakPointer();}
+else{m_wpRefObject=new Autodesk.Revit.GeographicalCoordinateWeakPointer(@object);}}
+~GeographicalCoordinateProxy(){Dispose(false);}
 void DisposeNative(){try{ReleaseUnmanagedResources(true);GC.SuppressFinalize(this);}finally{}}
 void FinalizeNative(){try {ReleaseUnmanagedResources(false);}finally {}}
 internal virtual unsafe void ReleaseUnmanagedResources([MarshalAs(UnmanagedType.U1)]bool disposing){
@@ -175,11 +212,18 @@ protected override void Dispose([MarshalAs(UnmanagedType.U1) ] bool A_0){if (A_0
 try{DisposeNative();}finally{base.Dispose(true);}}
 else{try {ReleaseUnmanagedResources(false);}finally{
 base.Dispose(false);}}}}
+internal class AdvancedGeolocationProxy:GeolocationBaseProxy{
+unsafe internal AdvancedGeolocationProxy(AdvancedGeolocation*
+@object,[MarshalAs(UnmanagedType.U1)]bool owned)
+:base((GeolocationBase*)@object,owned){}}
 }//namespace Autodesk.Revit.Proxy.DB.Geolocation
 namespace Autodesk.Revit{
 internal partial class GeolocationBoundingBoxWeakPointer:IDisposable{
 private unsafe IndexCache*m_weakPtr=null;
 internal unsafe GeolocationBoundingBoxWeakPointer():this(null){}
+internal unsafe GeolocationBoundingBoxWeakPointer(GeolocationBoundingBox*ptr){m_weakPtr=Module1.SetBoundingBoxPointer((IndexCache*)Module1.AllocateMemory(8),ptr);}
+[return: MarshalAs(UnmanagedType.U1)]
+internal unsafe bool isValid(){bool val=m_weakPtr!=null&&Module1.GetBoundingBoxPointer(m_weakPtr)!=null;GC.KeepAlive(this);return val;}
 void DestroyPointer(){try{deleteWeakPointer();}finally{}}
 void FinalizePointer(){try{deleteWeakPointer();}finally{}}
 internal unsafe GeolocationBoundingBox*getValidPtr(){
@@ -206,6 +250,10 @@ namespace Autodesk.Revit.Proxy.DB.Geolocation {
 internal class GeolocationBoundingBoxProxy:IDisposable{
 protected readonly Autodesk.Revit.GeolocationBoundingBoxWeakPointer m_wpRefObject;
 protected unsafe GeolocationBoundingBox*m_pOwnedObject=null;
+unsafe internal GeolocationBoundingBoxProxy(GeolocationBoundingBox*
+@object,[MarshalAs(UnmanagedType.U1)]bool owned){if(owned){m_pOwnedObject=@object;m_wpRefObject=new Autodesk.Revit.GeolocationBoundingBoxWeakPointer();}
+else{m_wpRefObject=new Autodesk.Revit.GeolocationBoundingBoxWeakPointer(@object);}}
+~GeolocationBoundingBoxProxy(){Dispose(false);}
 void DisposeNative(){try{ReleaseUnmanagedResources(true);GC.SuppressFinalize(this);}finally{}}
 void FinalizeNative(){try {ReleaseUnmanagedResources(false);}finally {}}
 internal virtual unsafe void ReleaseUnmanagedResources([MarshalAs(UnmanagedType.U1)]bool disposing){
@@ -245,6 +293,11 @@ public void Dispose(){Dispose(true);GC.SuppressFinalize(this);
 GC.KeepAlive(this);}}}
 namespace Autodesk.Revit.Proxy.DB.Geolocation.Services {
 internal class DerivedGeolocationDataProxy:CreateGeolocationDataProxy{
+unsafe internal DerivedGeolocationDataProxy(DerivedGeolocationData*
+@object,[MarshalAs(UnmanagedType.U1)]bool owned)
+:base((CreateGeolocationData*)@object,owned){}
+internal unsafe DerivedGeolocationData*
+getNativeObjectAsDerivedGeolocationData(){return (DerivedGeolocationData*)getValidObject();}
 void DisposeNative(){try{ReleaseUnmanagedResources(true);GC.SuppressFinalize(this);}
 finally{}}
 void FinalizeNative(){try {ReleaseUnmanagedResources(false);}finally {}}
@@ -273,6 +326,11 @@ base.Dispose(false);}}}}
 }//namespace Autodesk.Revit.Proxy.DB.Geolocation
 namespace Autodesk.Revit.Proxy.DB.Geolocation.Services {
 internal class EngineeringGeolocationDataProxy:CreateGeolocationDataProxy{
+unsafe internal EngineeringGeolocationDataProxy(EngineeringGeolocationData*
+@object,[MarshalAs(UnmanagedType.U1)]bool owned)
+:base((CreateGeolocationData*)@object,owned){}
+internal unsafe EngineeringGeolocationData*
+getNativeObjectAsEngineeringGeolocationData(){return (EngineeringGeolocationData*)getValidObject();}
 void DisposeNative(){try{ReleaseUnmanagedResources(true);GC.SuppressFinalize(this);}
 finally{}}
 void FinalizeNative(){try {ReleaseUnmanagedResources(false);}finally {}}
@@ -303,6 +361,9 @@ namespace Autodesk.Revit{
 internal partial class GeolocationJsonRecordWeakPointer:IDisposable{
 private unsafe BitmapCursor*m_weakPtr=null;
 internal unsafe GeolocationJsonRecordWeakPointer():this(null){}
+internal unsafe GeolocationJsonRecordWeakPointer(GeolocationJsonRecord*ptr){m_weakPtr=Module1.SetJsonRecordPointer((BitmapCursor*)Module1.AllocateMemory(8),ptr);}
+[return: MarshalAs(UnmanagedType.U1)]
+internal unsafe bool isValid(){bool val=m_weakPtr!=null&&Module1.GetJsonRecordPointer(m_weakPtr)!=null;GC.KeepAlive(this);return val;}
 void DestroyPointer(){try{deleteWeakPointer();}finally{}}
 void FinalizePointer(){try{deleteWeakPointer();}finally{}}
 internal unsafe GeolocationJsonRecord*getValidPtr(){
@@ -329,6 +390,10 @@ namespace Autodesk.Revit.Proxy.DB.Geolocation {
 internal class GeolocationJsonRecordProxy:IDisposable{
 protected readonly Autodesk.Revit.GeolocationJsonRecordWeakPointer m_wpRefObject;
 protected unsafe GeolocationJsonRecord*m_pOwnedObject=null;
+unsafe internal GeolocationJsonRecordProxy(GeolocationJsonRecord*
+@object,[MarshalAs(UnmanagedType.U1)]bool owned){if(owned){m_pOwnedObject=@object;m_wpRefObject=new Autodesk.Revit.GeolocationJsonRecordWeakPointer();}
+else{m_wpRefObject=new Autodesk.Revit.GeolocationJsonRecordWeakPointer(@object);}}
+~GeolocationJsonRecordProxy(){Dispose(false);}
 void DisposeNative(){try{ReleaseUnmanagedResources(true);GC.SuppressFinalize(this);}finally{}}
 void FinalizeNative(){try {ReleaseUnmanagedResources(false);}finally {}}
 internal virtual unsafe void ReleaseUnmanagedResources([MarshalAs(UnmanagedType.U1)]bool disposing){

@@ -15,13 +15,13 @@ namespace APIUnmanagedBoxes
 		[SpecialName]
 		public unsafe static void AssignFrom(NativeBlock8* target, NativeBlock8* source)
 		{
-			if (target != null) Module1.CopyGcHandle((AmaBox*)target, (AmaBox*)source);
+			if (target != null) Module1.CopyGcHandle((NativeGcHandle*)target, (NativeGcHandle*)source);
 		}
 
 		[SpecialName]
 		public unsafe static void DestroyNative(NativeBlock8* target)
 		{
-			Module1.FreeGcHandle((AmaBox*)target);
+			Module1.FreeGcHandle((NativeGcHandle*)target);
 		}
 
 	}
@@ -38,7 +38,7 @@ namespace APIUnmanagedBoxes
 		if (target != null)
 		{
 			*(long*)target = 0L;
-			Module1.fay(target, source);
+			Module1.AssignGCHandle((NativeRef8*)target, (NativeRef8*)source);
 		}
 	}
 }
@@ -54,7 +54,7 @@ namespace std
 		[SpecialName]
 		public unsafe static void DestroyNative(NativeBlock64* target)
 		{
-			Module1.ezy((NativeListHandle*)target);
+			Module1.ReleaseNativeListHandle((NativeListHandle*)target);
 		}
 	}
 }

@@ -12,6 +12,15 @@ namespace Autodesk.Revit.Proxy.DB.Geolocation.Services
             m_pOwnedObject = Module1.eun();
             GC.KeepAlive(this);
         }
+        internal UnitConversionOptionsProxy(UnitConversionOptions * pInstance, bool owned)
+        {
+            m_pOwnedObject = pInstance;
+            GC.KeepAlive(this);
+        }
+        ~UnitConversionOptionsProxy()
+        {
+            Dispose(false);
+        }
         private void Deleting()
         {
             ReleaseUnmanagedResources(true);

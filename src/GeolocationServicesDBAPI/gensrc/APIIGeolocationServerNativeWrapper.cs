@@ -7,6 +7,13 @@ namespace Autodesk.Revit.Proxy.DB.Geolocation.Services
 {
     internal unsafe partial class IGeolocationServerNativeWrapper : Autodesk.Revit.Proxy.DB.ExternalService.IExternalServerNativeWrapper, IGeolocationServerBase
     {
+        internal IGeolocationServerNativeWrapper(IGeolocationServer * nativeIGeolocationServerInterface, bool owned) : 
+                base((IExternalServer*)nativeIGeolocationServerInterface, owned)
+        {
+        }
+        internal IGeolocationServerNativeWrapper(IGeolocationServer * nativeIGeolocationServerInterface) : base((IExternalServer*)nativeIGeolocationServerInterface, false)
+        {
+        }
         private void Deleting()
         {
             ReleaseUnmanagedResources(true);

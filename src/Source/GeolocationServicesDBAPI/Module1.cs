@@ -151,7 +151,7 @@ internal partial class Module1
   internal static unsafe NativeHandle8* MoveNativeSlot(NativeHandle8* h, NativeHandle8* other)
   {
     *(long*) h = 0L;
-    fay(h, other);
+    AssignGCHandle((NativeRef8*) h, (NativeRef8*) other);
     return h;
   }
 
@@ -183,7 +183,7 @@ internal partial class Module1
     ref ScaleFactorEstimationMethodProxy managedObj,
     _api_proxytype_tag_enum tag)
   {
-    managedObj = (ScaleFactorEstimationMethodProxy) *(int*) nativeObj;
+    managedObj = (ScaleFactorEstimationMethodProxy) (*(int*) nativeObj);
   }
 
   internal static unsafe void ReadNativeBool(bool* nativeObj, ref bool managedObj, _api_proxytype_tag_implicit tag)
@@ -206,7 +206,7 @@ internal partial class Module1
     ManagedProxyToNativeParameter convParam,
     _api_proxytype_tag_xyz tag)
   {
-    eqb(managedObj, nativeObj, convParam);
+    ConvertXYZProxyToNative(managedObj, nativeObj, convParam);
   }
 
   internal static unsafe void WriteNativeDouble(
@@ -242,7 +242,7 @@ internal partial class Module1
     ManagedProxyToNativeParameter convParam,
     _api_proxytype_tag_astring tag)
   {
-    epz(managedObj, nativeObj, convParam);
+    ConvertStringToNative(managedObj, nativeObj, convParam);
   }
 
   internal static unsafe void ReadCoordinateProxy(
@@ -284,7 +284,7 @@ internal partial class Module1
     if (*(long*) nativeObj == 0L)
       managedObj = (GeolocationBaseProxy) null;
     else
-      eqw(nativeObj, ref managedObj);
+      ConvertGeolocationBaseToProxy(nativeObj, ref managedObj);
   }
 
   internal static unsafe void ReadTransformProxy(
@@ -295,7 +295,7 @@ internal partial class Module1
     if (*(long*) nativeObj == 0L)
       managedObj = (TransformProxy) null;
     else
-      eqz(nativeObj, ref managedObj);
+      ConvertTransformToProxy(nativeObj, ref managedObj);
   }
 
   internal static unsafe void WriteGeolocationBasePointer(
@@ -312,7 +312,7 @@ internal partial class Module1
     ref TransformProxy managedObj,
     _api_proxytype_tag_refclass tag)
   {
-    eqz(nativeObj, ref managedObj);
+    ConvertTransformToProxy(nativeObj, ref managedObj);
   }
 
   internal static unsafe void WriteTransformPointer(
@@ -341,7 +341,7 @@ internal partial class Module1
     if (*(long*) nativeObj == 0L)
       managedObj = (ForgeTypeIdProxy) null;
     else
-      erv(nativeObj, ref managedObj);
+      ConvertForgeTypeIdToProxy(nativeObj, ref managedObj);
   }
 
   internal static unsafe void ReadJsonRecordProxy(
@@ -369,7 +369,7 @@ internal partial class Module1
     ref GeolocationTypeProxy managedObj,
     _api_proxytype_tag_enum tag)
   {
-    managedObj = (GeolocationTypeProxy) *(int*) nativeObj;
+    managedObj = (GeolocationTypeProxy) (*(int*) nativeObj);
   }
 
   internal static unsafe void ReadUnitOptionsProxy(
@@ -397,7 +397,7 @@ internal partial class Module1
     ref Guid managedObj,
     _api_proxytype_tag_guidvalue tag)
   {
-    esj(nativeObj, ref managedObj);
+    ConvertGuidFromNative(nativeObj, ref managedObj);
   }
 
   internal static unsafe void ConvertAdvancedGeolocationData(
@@ -464,7 +464,7 @@ internal partial class Module1
     ManagedProxyToNativeParameter convParam,
     _api_proxytype_tag_guidvalue tag)
   {
-    esk(ref managedObj, nativeObj, convParam);
+    ConvertGuidToNative(ref managedObj, nativeObj, convParam);
   }
 
   internal static unsafe void WriteExternalServiceId(
@@ -473,7 +473,7 @@ internal partial class Module1
     ManagedProxyToNativeParameter convParam,
     _api_proxytype_tag_guid tag)
   {
-    esl(managedObj, nativeObj, convParam);
+    ConvertExternalServiceIdToNative(managedObj, nativeObj, convParam);
   }
 
   internal static unsafe void WriteAdvancedDataPointer(
@@ -490,7 +490,7 @@ internal partial class Module1
     ref GeolocationErrorProxy managedObj,
     _api_proxytype_tag_enum tag)
   {
-    managedObj = (GeolocationErrorProxy) *(int*) nativeObj;
+    managedObj = (GeolocationErrorProxy) (*(int*) nativeObj);
   }
 
   internal static unsafe void WriteBasicDataPointer(
@@ -537,7 +537,7 @@ internal partial class Module1
     ManagedProxyToNativeParameter convParam,
     _api_proxytype_tag_refclass tag)
   {
-    etv(managedObj, nativeObj, convParam);
+    ConvertLoadGeolocationDataProxyToNative(managedObj, nativeObj, convParam);
   }
 
   internal static unsafe void ConvertForgeTypeIdFromNative(
@@ -545,7 +545,7 @@ internal partial class Module1
     ref ForgeTypeIdProxy managedObj,
     _api_proxytype_tag_refclass tag)
   {
-    erv(nativeObj, ref managedObj);
+    ConvertForgeTypeIdToProxy(nativeObj, ref managedObj);
   }
 
   internal static unsafe std.NativeBlock64* PassThroughElementRef(std.NativeBlock64* _Arg) => _Arg;
@@ -727,7 +727,7 @@ internal partial class Module1
     ref CrsEncodingTypeProxy managedObj,
     _api_proxytype_tag_enum tag)
   {
-    managedObj = (CrsEncodingTypeProxy) *(int*) nativeObj;
+    managedObj = (CrsEncodingTypeProxy) (*(int*) nativeObj);
   }
 
   internal static unsafe void ConvertCoordinateFromNative(
@@ -751,7 +751,7 @@ internal partial class Module1
     ref GeolocationBaseProxy managedObj,
     _api_proxytype_tag_refclass tag)
   {
-    eqw(nativeObj, ref managedObj);
+    ConvertGeolocationBaseToProxy(nativeObj, ref managedObj);
   }
 
   internal static unsafe void ConvertTransformFromNative(
@@ -759,7 +759,7 @@ internal partial class Module1
     ref TransformProxy managedObj,
     _api_proxytype_tag_refclass tag)
   {
-    eqz(nativeObj, ref managedObj);
+    ConvertTransformToProxy(nativeObj, ref managedObj);
   }
 
   internal static unsafe void ConvertForgeTypeIdFromNative(
@@ -767,7 +767,7 @@ internal partial class Module1
     ref ForgeTypeIdProxy managedObj,
     _api_proxytype_tag_refclass tag)
   {
-    erv(nativeObj, ref managedObj);
+    ConvertForgeTypeIdToProxy(nativeObj, ref managedObj);
   }
 
   internal static unsafe void ConvertJsonRecordFromNative(

@@ -1,0 +1,12 @@
+namespace Autodesk.Revit.Proxy.DB.Geolocation.Services
+{
+    internal interface IGeolocationServerBase
+    {
+    }
+    internal interface ICreateGeolocationServerBase
+    {
+    }
+    internal interface ILoadGeolocationServerBase
+    {
+    }
+}
