@@ -481,8 +481,12 @@ internal partial class Module1
 
     internal unsafe static void ConvertGeolocationBaseToProxy(FrameCounter* nativeObj, ref GeolocationBaseProxy managedObj)
     {
-        GeolocationBase* pNativeObj = TakeGeolocationBase(nativeObj);
-        managedObj = (GeolocationBaseProxy)GeolocationBaseProxy_GeolocationBase_Creator(pNativeObj, true);
+        if (*(long*)nativeObj == 0L)
+        {
+            managedObj = null;
+            return;
+        }
+        managedObj = (GeolocationBaseProxy)GeolocationBaseProxy_GeolocationBase_Creator(TakeGeolocationBase(nativeObj), true);
     }
 
     internal unsafe static void ToManagedTransformOrNull(SessionKey* nativeObj, ref TransformProxy managedObj)
