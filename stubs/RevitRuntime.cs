@@ -119,9 +119,12 @@ internal unsafe partial class Module1
     {
         lock (s_runtimeLock)
         {
-            if (s_application == null) s_application = (RevitApplication*)AllocateMemory2(8);
-            *(DiscardedObjectsHospice**)s_application = (DiscardedObjectsHospice*)AllocateMemory2(8);
-            s_discarded.Clear();
+            if (s_application == null)
+            {
+                s_application = (RevitApplication*)AllocateMemory2(8);
+                *(DiscardedObjectsHospice**)s_application = (DiscardedObjectsHospice*)AllocateMemory2(8);
+                s_discarded.Clear();
+            }
             return s_application;
         }
     }
