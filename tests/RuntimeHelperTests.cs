@@ -18,8 +18,6 @@ using std70;
 
 public unsafe class RuntimeHelperTests
 {
-    static bool Live(void* p) => IsLiveBlock(p);
-
     static object Target(long* slot) => GetGCHandleTarget((NativeRef8*)slot);
 
     [Fact]
@@ -56,10 +54,10 @@ public unsafe class RuntimeHelperTests
         {
             void* server = AllocateMemory2(8);
             IDisposable wrapper = wrap((nint)server, owned);
-            Assert.True(Live(server));
+            Assert.True(IsLiveBlock(server));
             wrapper.Dispose();
             wrapper.Dispose(); // released once: a second free would throw
-            Assert.Equal(owned == true, !Live(server));
+            Assert.Equal(owned == true, !IsLiveBlock(server));
             if (owned != true) delete(server);
         }
     }
@@ -145,7 +143,7 @@ public unsafe class RuntimeHelperTests
     {
         RunStaticInitializer();
         CAtlStringMgr* manager = s_stringManager;
-        Assert.True(Live(manager));
+        Assert.True(IsLiveBlock(manager));
         b.ModuleUninitializer handlers = b.ModuleUninitializer._ModuleUninitializer;
         int count = handlers.Count;
         RegisterExitHandler();
@@ -159,7 +157,7 @@ public unsafe class RuntimeHelperTests
                 .Invoke(handlers, new object[] { null, EventArgs.Empty });
             Assert.True(laterRanFirst);
             Assert.True(s_stringManager == null);
-            Assert.False(Live(manager));
+            Assert.False(IsLiveBlock(manager));
         }
         finally { handlers.Pop(); handlers.Pop(); }
     }
@@ -191,9 +189,9 @@ public unsafe class RuntimeHelperTests
     public void Job12_MemoryAndByteBlocksAreFreedByFreeMemory()
     {
         void* memory = AllocateMemory(24);
-        Assert.True(Live(memory));
+        Assert.True(IsLiveBlock(memory));
         FreeMemory(memory);
-        Assert.False(Live(memory));
+        Assert.False(IsLiveBlock(memory));
         // Byte blocks: none for 0, small ones, and large ones from 4096 bytes.
         Assert.True(AllocateByteBlock(0) == null);
         foreach (ulong size in new ulong[] { 1, 4095, 4096, 10000 })
@@ -201,7 +199,7 @@ public unsafe class RuntimeHelperTests
             byte* p = (byte*)AllocateByteBlock(size);
             p[size - 1] = 1;
             FreeMemory(p);
-            Assert.False(Live(p));
+            Assert.False(IsLiveBlock(p));
         }
     }
 
@@ -215,21 +213,21 @@ public unsafe class RuntimeHelperTests
             sbyte* bytes = AllocateSbyteArray(null, n);
             char* charCount = AllocateCharCount(null, &count);
             sbyte* byteCount = AllocateSbyteCount(null, &count);
-            Assert.Equal(n != 0, Live(chars) && Live(bytes) && Live(charCount) && Live(byteCount));
+            Assert.Equal(n != 0, IsLiveBlock(chars) && IsLiveBlock(bytes) && IsLiveBlock(charCount) && IsLiveBlock(byteCount));
             Assert.Equal(n == 0, chars == null && bytes == null && charCount == null && byteCount == null);
             Assert.Equal(2 * n, GetCharByteSize(n));
             // A string buffer: the capacity plus a terminator, the capacity left as it was.
             char* charBuffer = AllocateCharBuffer(null, &count);
             sbyte* byteBuffer = AllocateSbyteBuffer(null, &count);
             Assert.Equal(n, count);
-            Assert.True(Live(charBuffer) && Live(byteBuffer));
+            Assert.True(IsLiveBlock(charBuffer) && IsLiveBlock(byteBuffer));
             DeallocateCharArray(null, chars, n);
             DeallocateSbyteArray(null, bytes, n);
             DeallocateCharArray(null, charCount, n);
             DeallocateSbyteArray(null, byteCount, n);
             DeallocateCharBuffer(null, charBuffer, n);
             DeallocateSbyteBuffer(null, byteBuffer, n);
-            Assert.False(Live(charBuffer) || Live(byteBuffer) || Live(chars) || Live(bytes) || Live(charCount) || Live(byteCount));
+            Assert.False(IsLiveBlock(charBuffer) || IsLiveBlock(byteBuffer) || IsLiveBlock(chars) || IsLiveBlock(bytes) || IsLiveBlock(charCount) || IsLiveBlock(byteCount));
         }
     }
 
@@ -250,11 +248,11 @@ public unsafe class RuntimeHelperTests
         void* vector = AllocateVectorBuffer(null, 3);
         void* elements = AllocateVectorElements(null, 3);
         void* list = AllocateListBuffer(null, 3);
-        Assert.True(Live(vector) && Live(elements) && Live(list));
+        Assert.True(IsLiveBlock(vector) && IsLiveBlock(elements) && IsLiveBlock(list));
         DeallocateVectorBuffer(null, (VectorElement*)vector, 3);
         DeallocateRawBuffer(null, elements, 3);
         DeallocateListBuffer(null, (ListElement*)list, 3);
-        Assert.False(Live(vector) || Live(elements) || Live(list));
+        Assert.False(IsLiveBlock(vector) || IsLiveBlock(elements) || IsLiveBlock(list));
     }
 
     [Fact]
@@ -384,7 +382,7 @@ public unsafe class RuntimeHelperTests
     {
         void* exception = AllocateMemory2(8);
         release((T*)exception);
-        Assert.False(Live(exception), typeof(T).Name);
+        Assert.False(IsLiveBlock(exception), typeof(T).Name);
     }
 
     [Fact]
@@ -463,7 +461,7 @@ public unsafe class RuntimeHelperTests
         void* storage = (void*)vector;
         ReleaseVectorStorage((VectorHandle*)&vector);
         Assert.Equal(0L, vector);
-        Assert.False(Live(storage));
+        Assert.False(IsLiveBlock(storage));
         ReleaseVectorStorage((VectorHandle*)&none);
         Assert.Equal(0L, none);
     }
@@ -492,7 +490,7 @@ public unsafe class RuntimeHelperTests
         AssignPointerSlot((PointerSlot*)&slot, (ListNodeBase*)head, null);
         ClearListHead((PointerSlot*)&slot);
         Assert.Equal(0L, slot);
-        Assert.False(Live((void*)head) || Live((void*)first) || Live((void*)second));
+        Assert.False(IsLiveBlock((void*)head) || IsLiveBlock((void*)first) || IsLiveBlock((void*)second));
     }
 
     [Fact]

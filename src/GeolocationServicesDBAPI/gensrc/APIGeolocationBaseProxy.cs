@@ -16,15 +16,6 @@ namespace Autodesk.Revit.Proxy.DB.Geolocation
         {
             Dispose(false);
         }
-        private void Deleting()
-        {
-            ReleaseUnmanagedResources(true);
-            GC.SuppressFinalize(this);
-        }
-        private void Finalizing()
-        {
-            ReleaseUnmanagedResources(false);
-        }
         internal virtual void ReleaseUnmanagedResources(bool disposing)
         {
             GeolocationBase* proxyToBeDeleted = null;
