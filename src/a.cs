@@ -4,6 +4,7 @@ namespace Autodesk.Revit{
 internal class GeolocationDataWeakPointer:IDisposable{
 private unsafe TagCache*m_weakPtr=null;
 internal unsafe GeolocationDataWeakPointer(GeolocationData*ptr){m_weakPtr=Module1.SetGeolocationDataPointer((TagCache*)Module1.AllocateMemory(8),ptr);}
+~GeolocationDataWeakPointer(){Dispose(false);}
 [return: MarshalAs(UnmanagedType.U1)]
 internal unsafe bool isValid(){bool val=m_weakPtr!=null&&Module1.GetGeolocationDataPointer(m_weakPtr)!=null;GC.KeepAlive(this);return val;}
 void DestroyPointer(){try{deleteWeakPointer();}finally{}}
@@ -129,6 +130,7 @@ internal partial class GeographicalCoordinateWeakPointer:IDisposable{
 private unsafe OffsetTable*m_weakPtr=null;
 internal unsafe GeographicalCoordinateWeakPointer():this(null){}
 internal unsafe GeographicalCoordinateWeakPointer(GeographicalCoordinate*ptr){m_weakPtr=Module1.SetCoordinatePointer((OffsetTable*)Module1.AllocateMemory(8),ptr);}
+~GeographicalCoordinateWeakPointer(){Dispose(false);}
 [return: MarshalAs(UnmanagedType.U1)]
 internal unsafe bool isValid(){bool val=m_weakPtr!=null&&Module1.GetCoordinatePointer(m_weakPtr)!=null;GC.KeepAlive(this);return val;}
 void DestroyPointer(){try{deleteWeakPointer();}finally{}}
@@ -222,6 +224,7 @@ internal partial class GeolocationBoundingBoxWeakPointer:IDisposable{
 private unsafe IndexCache*m_weakPtr=null;
 internal unsafe GeolocationBoundingBoxWeakPointer():this(null){}
 internal unsafe GeolocationBoundingBoxWeakPointer(GeolocationBoundingBox*ptr){m_weakPtr=Module1.SetBoundingBoxPointer((IndexCache*)Module1.AllocateMemory(8),ptr);}
+~GeolocationBoundingBoxWeakPointer(){Dispose(false);}
 [return: MarshalAs(UnmanagedType.U1)]
 internal unsafe bool isValid(){bool val=m_weakPtr!=null&&Module1.GetBoundingBoxPointer(m_weakPtr)!=null;GC.KeepAlive(this);return val;}
 void DestroyPointer(){try{deleteWeakPointer();}finally{}}
@@ -362,6 +365,7 @@ internal partial class GeolocationJsonRecordWeakPointer:IDisposable{
 private unsafe BitmapCursor*m_weakPtr=null;
 internal unsafe GeolocationJsonRecordWeakPointer():this(null){}
 internal unsafe GeolocationJsonRecordWeakPointer(GeolocationJsonRecord*ptr){m_weakPtr=Module1.SetJsonRecordPointer((BitmapCursor*)Module1.AllocateMemory(8),ptr);}
+~GeolocationJsonRecordWeakPointer(){Dispose(false);}
 [return: MarshalAs(UnmanagedType.U1)]
 internal unsafe bool isValid(){bool val=m_weakPtr!=null&&Module1.GetJsonRecordPointer(m_weakPtr)!=null;GC.KeepAlive(this);return val;}
 void DestroyPointer(){try{deleteWeakPointer();}finally{}}

@@ -56,6 +56,7 @@ namespace Autodesk.Revit.Proxy.DB.ExternalService
         private IExternalServer* m_pServer;
         private readonly bool m_owned;
         internal IExternalServerNativeWrapper(IExternalServer* server, bool owned) { m_pServer = server; m_owned = owned; }
+        ~IExternalServerNativeWrapper() { Dispose(false); }
         protected virtual void Dispose(bool disposing)
         {
             if (m_owned && m_pServer != null) Module1.delete(m_pServer);

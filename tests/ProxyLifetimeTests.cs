@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using Autodesk.Revit.Proxy.DB.Geolocation;
 using Autodesk.Revit.Proxy.DB.Geolocation.Services;
@@ -195,6 +196,38 @@ public unsafe class ProxyLifetimeTests
         Collect();
         Assert.False(Module1.HospiceHolds((void*)p));
         Assert.False(Module1.IsLiveBlock((void*)p));
+    }
+
+    // The 8-byte link that a proxy's weak pointer allocated.
+    static IntPtr LinkOf(object proxy)
+    {
+        const BindingFlags Field = BindingFlags.NonPublic | BindingFlags.Instance;
+        object weakPointer = proxy.GetType().GetField("m_wpRefObject", Field).GetValue(proxy);
+        return (IntPtr)Pointer.Unbox(weakPointer.GetType().GetField("m_weakPtr", Field).GetValue(weakPointer));
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    static IntPtr[] AbandonOwnerAndReference(string kind)
+    {
+        var (owner, native, _) = MakeOwning(kind);
+        object reference = kind switch
+        {
+            "Coordinate" => new GeographicalCoordinateProxy((GeographicalCoordinate*)native, false),
+            "BoundingBox" => new GeolocationBoundingBoxProxy((GeolocationBoundingBox*)native, false),
+            "JsonRecord" => new GeolocationJsonRecordProxy((GeolocationJsonRecord*)native, false),
+            _ => new BasicGeolocationDataProxy((BasicGeolocationData*)native, false),
+        };
+        return new[] { LinkOf(owner), LinkOf(reference) };
+    }
+
+    [Theory]
+    [MemberData(nameof(Referenceables))]
+    public void Job3_UndisposedOwnerAndReferenceReleaseTheirLinks(string kind)
+    {
+        IntPtr[] links = AbandonOwnerAndReference(kind);
+        Assert.All(links, link => Assert.True(Module1.IsLiveBlock((void*)link)));
+        Collect();
+        Assert.All(links, link => Assert.False(Module1.IsLiveBlock((void*)link)));
     }
 
     [Fact]

@@ -43,13 +43,15 @@ public unsafe class RuntimeHelperTests
         for (int i = 0; i < 3; i++) Assert.NotSame(before[i], MapOfBridgeCreators.find(types[i]));
     }
 
+    static IDisposable G(nint p, bool? o) => o is bool b ? new IGeolocationServerNativeWrapper((IGeolocationServer*)p, b) : new IGeolocationServerNativeWrapper((IGeolocationServer*)p);
+    static IDisposable C(nint p, bool? o) => o is bool b ? new ICreateGeolocationServerNativeWrapper((ICreateGeolocationServer*)p, b) : new ICreateGeolocationServerNativeWrapper((ICreateGeolocationServer*)p);
+    static IDisposable L(nint p, bool? o) => o is bool b ? new ILoadGeolocationServerNativeWrapper((ILoadGeolocationServer*)p, b) : new ILoadGeolocationServerNativeWrapper((ILoadGeolocationServer*)p);
+    static readonly Func<nint, bool?, IDisposable>[] Wrappers = { G, C, L };
+
     [Fact]
     public void Job9_ServerWrappersReleaseTheServerOnDisposeOnlyWhenOwning()
     {
-        IDisposable G(nint p, bool? o) => o is bool b ? new IGeolocationServerNativeWrapper((IGeolocationServer*)p, b) : new IGeolocationServerNativeWrapper((IGeolocationServer*)p);
-        IDisposable C(nint p, bool? o) => o is bool b ? new ICreateGeolocationServerNativeWrapper((ICreateGeolocationServer*)p, b) : new ICreateGeolocationServerNativeWrapper((ICreateGeolocationServer*)p);
-        IDisposable L(nint p, bool? o) => o is bool b ? new ILoadGeolocationServerNativeWrapper((ILoadGeolocationServer*)p, b) : new ILoadGeolocationServerNativeWrapper((ILoadGeolocationServer*)p);
-        foreach (var wrap in new Func<nint, bool?, IDisposable>[] { G, C, L })
+        foreach (var wrap in Wrappers)
         foreach (bool? owned in new bool?[] { true, false, null }) // null: the not-owning constructor
         {
             void* server = AllocateMemory2(8);
@@ -59,6 +61,24 @@ public unsafe class RuntimeHelperTests
             wrapper.Dispose(); // released once: a second free would throw
             Assert.Equal(owned == true, !IsLiveBlock(server));
             if (owned != true) delete(server);
+        }
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    static void Abandon(Func<nint, bool?, IDisposable> wrap, void* server, bool owned) => wrap((nint)server, owned);
+
+    [Fact]
+    public void Job9_UndisposedServerWrappersReleaseTheServerOnceCollectedOnlyWhenOwning()
+    {
+        foreach (var wrap in Wrappers)
+        foreach (bool owned in new[] { true, false })
+        {
+            void* server = AllocateMemory2(8);
+            Abandon(wrap, server, owned);
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            Assert.Equal(owned, !IsLiveBlock(server));
+            if (!owned) delete(server);
         }
     }
 
