@@ -164,7 +164,7 @@ public unsafe class ProxyLifetimeTests
     [MethodImpl(MethodImplOptions.NoInlining)]
     static IntPtr Abandon(string kind) => MakeOwning(kind).native;
 
-    static void Collect()
+    internal static void Collect()
     {
         GC.Collect();
         GC.WaitForPendingFinalizers();

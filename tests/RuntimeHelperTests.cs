@@ -75,8 +75,7 @@ public unsafe class RuntimeHelperTests
         {
             void* server = AllocateMemory2(8);
             Abandon(wrap, server, owned);
-            GC.Collect();
-            GC.WaitForPendingFinalizers();
+            ProxyLifetimeTests.Collect();
             Assert.Equal(owned, !IsLiveBlock(server));
             if (!owned) delete(server);
         }
