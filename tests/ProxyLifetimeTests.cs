@@ -162,6 +162,27 @@ public unsafe class ProxyLifetimeTests
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
+    static void AbandonNonOwning(UnitConversionOptions* options, GeolocationBase* geolocation)
+    {
+        new UnitConversionOptionsProxy(options, false);
+        new GeolocationBaseProxy(geolocation, false);
+    }
+
+    [Fact]
+    public void Job2_DisposedOrCollectedNonOwningProxyOfANonReferenceableClassLeavesTheObject()
+    {
+        var options = (UnitConversionOptions*)Module1.AllocateMemory2(16);
+        var geolocation = (GeolocationBase*)Module1.AllocateMemory2(8);
+        new UnitConversionOptionsProxy(options, false).Dispose();
+        new GeolocationBaseProxy(geolocation, false).Dispose();
+        AbandonNonOwning(options, geolocation);
+        Collect();
+        Assert.True(Module1.IsLiveBlock(options) && Module1.IsLiveBlock(geolocation));
+        Module1.delete(options);
+        Module1.delete(geolocation);
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
     static IntPtr Abandon(string kind) => MakeOwning(kind).native;
 
     internal static void Collect()

@@ -15,6 +15,7 @@ namespace Autodesk.Revit.Proxy.DB.Geolocation.Services
         internal UnitConversionOptionsProxy(UnitConversionOptions * pInstance, bool owned)
         {
             m_pOwnedObject = pInstance;
+            m_owned = owned;
             GC.KeepAlive(this);
         }
         ~UnitConversionOptionsProxy()
@@ -36,7 +37,11 @@ namespace Autodesk.Revit.Proxy.DB.Geolocation.Services
             UnitConversionOptions* pObj = m_pOwnedObject;
             if (pObj != null)
             {
-                if (disposing)
+                if (!m_owned)
+                {
+                    // not owned: its owner releases it
+                }
+                else if (disposing)
                 {
                     proxyToBeDeleted = pObj;
                     Module1.ResetUnitConversionOptions(proxyToBeDeleted);
@@ -95,5 +100,6 @@ namespace Autodesk.Revit.Proxy.DB.Geolocation.Services
             GC.KeepAlive(this);
         }
         protected UnitConversionOptions* m_pOwnedObject;
+        protected bool m_owned = true;
     }
 }

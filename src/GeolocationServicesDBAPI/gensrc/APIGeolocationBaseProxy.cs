@@ -10,6 +10,7 @@ namespace Autodesk.Revit.Proxy.DB.Geolocation
         internal GeolocationBaseProxy(GeolocationBase * pInstance, bool owned)
         {
             m_pOwnedObject = pInstance;
+            m_owned = owned;
             GC.KeepAlive(this);
         }
         ~GeolocationBaseProxy()
@@ -22,7 +23,11 @@ namespace Autodesk.Revit.Proxy.DB.Geolocation
             GeolocationBase* pObj = m_pOwnedObject;
             if (pObj != null)
             {
-                if (disposing)
+                if (!m_owned)
+                {
+                    // not owned: its owner releases it
+                }
+                else if (disposing)
                 {
                     proxyToBeDeleted = pObj;
                     Module1.ResetGeolocationBase(proxyToBeDeleted);
@@ -81,5 +86,6 @@ namespace Autodesk.Revit.Proxy.DB.Geolocation
             GC.KeepAlive(this);
         }
         protected GeolocationBase* m_pOwnedObject;
+        protected bool m_owned = true;
     }
 }
