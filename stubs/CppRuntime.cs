@@ -81,17 +81,17 @@ internal unsafe partial class Module1
     internal static sbyte* AllocateNarrowBuffer(sbyte* p) => p;
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool fdx(CoordinateSystems.IteratorBase* left, CoordinateSystems.IteratorSentinel* right) => *(long*)left == *(long*)right;
+    internal static bool ListIteratorEquals(CoordinateSystems.IteratorBase* left, CoordinateSystems.IteratorSentinel* right) => *(long*)left == *(long*)right;
 
-    internal static void fgu(std.ListElement* node) => delete(node);
+    internal static void FreeListNode(std.ListElement* node) => delete(node);
 
-    internal static void fgw(std.ListNode* slot)
+    internal static void FreeListNodeSlot(std.ListNode* slot)
     {
         delete(*(void**)slot);
         *(long*)slot = 0L;
     }
 
     // Elements without a destructor: nothing to destroy.
-    internal static void fha(long first) { }
-    internal static void fha(std.ListNodeLink* first) { }
+    internal static void DestroyRange(long first) { }
+    internal static void DestroyRange(std.ListNodeLink* first) { }
 }

@@ -112,7 +112,7 @@ internal unsafe partial class Module1
     internal static BasicGeolocation* CreateBasicGeolocation() => (BasicGeolocation*)AllocateMemory2((ulong)sizeof(BasicGeolocation));
     internal static DerivedGeolocation* CreateDerivedGeolocation() => (DerivedGeolocation*)AllocateMemory2((ulong)sizeof(DerivedGeolocation));
     internal static EngineeringGeolocation* CreateEngineeringGeolocation() => (EngineeringGeolocation*)AllocateMemory2((ulong)sizeof(EngineeringGeolocation));
-    internal static UnitConversionOptions* eun() => (UnitConversionOptions*)AllocateMemory2((ulong)sizeof(UnitConversionOptions));
+    internal static UnitConversionOptions* CreateUnitConversionOptions() => (UnitConversionOptions*)AllocateMemory2((ulong)sizeof(UnitConversionOptions));
 
     // The application: started by the host; its hospice holds the objects handed to it.
     internal static RevitApplication* StartRevitApplication()
@@ -162,7 +162,7 @@ internal unsafe partial class Module1
     internal static void DiscardJsonRecord(DiscardedObjectsHospice* hospice, GeolocationJsonRecord* p) => Discard(hospice, p);
     internal static void DiscardGeolocationData(DiscardedObjectsHospice* hospice, GeolocationData* p) => Discard(hospice, p);
     internal static void DiscardGeolocationBase(DiscardedObjectsHospice* hospice, GeolocationBase* p) => Discard(hospice, p);
-    internal static void ewu(DiscardedObjectsHospice* hospice, UnitConversionOptions* p) => Discard(hospice, p);
+    internal static void DiscardUnitConversionOptions(DiscardedObjectsHospice* hospice, UnitConversionOptions* p) => Discard(hospice, p);
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsNativeRuntimeReady() => true;
@@ -178,7 +178,7 @@ internal unsafe partial class Module1
         *(char**)s = buffer;
     }
 
-    internal static void fsa(AString* s, char* format, ushort* n, ushort* p, ushort* r, ushort* t)
+    internal static void FormatAString(AString* s, char* format, ushort* n, ushort* p, ushort* r, ushort* t)
     {
         string text = new string(format);
         foreach (ushort* argument in new[] { (IntPtr)n, (IntPtr)p, (IntPtr)r, (IntPtr)t })

@@ -9,7 +9,7 @@ namespace Autodesk.Revit.Proxy.DB.Geolocation.Services
     {
         internal UnitConversionOptionsProxy()
         {
-            m_pOwnedObject = Module1.eun();
+            m_pOwnedObject = Module1.CreateUnitConversionOptions();
             GC.KeepAlive(this);
         }
         internal UnitConversionOptionsProxy(UnitConversionOptions * pInstance, bool owned)
@@ -51,7 +51,7 @@ namespace Autodesk.Revit.Proxy.DB.Geolocation.Services
                 {
                     DiscardedObjectsHospice* hospice = Module1.GetHospiceFromApplication(Module1.GetRevitApplicationHandle());
                     UnitConversionOptions* pObj_ = m_pOwnedObject;
-                    Module1.ewu(hospice, pObj_);
+                    Module1.DiscardUnitConversionOptions(hospice, pObj_);
                 }
                 else if (Module1.IsNativeRuntimeReady())
                 {

@@ -422,7 +422,7 @@ internal partial class Module1
 
   internal static unsafe void FormatNativeString(AString* h, char* fmt, char* n, char* p, char* r, char* s)
   {
-    fsa(h, fmt, (ushort*) n, (ushort*) p, (ushort*) r, (ushort*) s);
+    FormatAString(h, fmt, (ushort*) n, (ushort*) p, (ushort*) r, (ushort*) s);
   }
 
   internal static unsafe void ConvertBasicGeolocationData(
@@ -806,7 +806,7 @@ internal partial class Module1
   }
 
   [return: MarshalAs(UnmanagedType.U1)]
-  internal static unsafe bool IteratorNotEqual(CoordinateSystems.IteratorBase* h, CoordinateSystems.IteratorSentinel* x) => !fdx(h, x);
+  internal static unsafe bool IteratorNotEqual(CoordinateSystems.IteratorBase* h, CoordinateSystems.IteratorSentinel* x) => !ListIteratorEquals(h, x);
 
   internal static unsafe std.ListElement* PeekListHead(CoordinateSystems.ListHandle* h) => (std.ListElement*) *(long*) h;
 
@@ -868,7 +868,7 @@ internal partial class Module1
     if (num1 != 0UL)
     {
       long num2 = (long) num1;
-      fha(num2);
+      DestroyRange(num2);
       FreeForgeTypeBuffer((void*) *(long*) h);
       *(long*) h = 0L;
     }
@@ -914,11 +914,11 @@ internal partial class Module1
     return h;
   }
 
-  internal static unsafe void DeallocateListNode(CoordinateSystems.ListAllocator* _Al, std.ListElement* _Ptr) => fgu(_Ptr);
+  internal static unsafe void DeallocateListNode(CoordinateSystems.ListAllocator* _Al, std.ListElement* _Ptr) => FreeListNode(_Ptr);
 
   internal static unsafe double** PassThroughDoublePointers(double** _Arg) => _Arg;
 
-  internal static unsafe void DeallocateVectorElement(CoordinateSystems.VectorAllocator* _Al, std.VectorElement* _Ptr) => fha((std.ListNodeLink*) _Ptr);
+  internal static unsafe void DeallocateVectorElement(CoordinateSystems.VectorAllocator* _Al, std.VectorElement* _Ptr) => DestroyRange((std.ListNodeLink*) _Ptr);
 
   internal static unsafe void DeallocateListBuffer(CoordinateSystems.ListAllocator* _Al, std.ListElement* _Ptr, ulong _Count)
   {
@@ -967,7 +967,7 @@ internal partial class Module1
 
   internal static unsafe std.PointerSlot* ClearListHead(std.PointerSlot* h)
   {
-    fgw((std.ListNode*) h);
+    FreeListNodeSlot((std.ListNode*) h);
     return h;
   }
 
