@@ -26,7 +26,7 @@ return val;
 private unsafe void deleteWeakPointer(){try{TagCache* lwPtr=(TagCache*)m_weakPtr;
 if(lwPtr!=null){Module1.DeleteGeolocationDataLink(lwPtr,1u);
 }}finally{m_weakPtr=null;}}
-protected virtual void Dispose([MarshalAs(UnmanagedType.U1)]bool A_0){if(A_0){deleteWeakPointer();}
+protected virtual void Dispose([MarshalAs(UnmanagedType.U1)]bool disposing){if(disposing){deleteWeakPointer();}
 else{deleteWeakPointer();}}
 public void Dispose(){Dispose(true);GC.SuppressFinalize(this);GC.KeepAlive(this);}}}
 namespace Autodesk.Revit.Proxy.DB.Geolocation.Services {
@@ -74,8 +74,8 @@ GC.KeepAlive(this);return val;
 internal unsafe GeolocationData*
 getNativeObjectAsGeolocationData(){return (GeolocationData*)getValidObject();
 }
-protected virtual void Dispose([MarshalAs(UnmanagedType.U1) ] bool A_0){
-if (A_0) {try{DisposeNative();}finally{m_wpRefObject.Dispose();}}
+protected virtual void Dispose([MarshalAs(UnmanagedType.U1) ] bool disposing){
+if (disposing) {try{DisposeNative();}finally{m_wpRefObject.Dispose();}}
 else{ReleaseUnmanagedResources(false);}}
 public void Dispose(){Dispose(true);GC.SuppressFinalize(this);
 GC.KeepAlive(this);}}
@@ -90,7 +90,7 @@ finally{}}
 void FinalizeNative(){try {ReleaseUnmanagedResources(false);}finally {}}
 internal virtual void
 ReleaseUnmanagedResources([MarshalAs(UnmanagedType.U1) ] bool disposing){}
-protected override void Dispose([MarshalAs(UnmanagedType.U1) ] bool A_0){if (A_0) {
+protected override void Dispose([MarshalAs(UnmanagedType.U1) ] bool disposing){if (disposing) {
 try{DisposeNative();}finally{base.Dispose(true);}}
 else{try {ReleaseUnmanagedResources(false);}finally{
 base.Dispose(false);}}}}
@@ -105,7 +105,7 @@ finally{}}
 void FinalizeNative(){try {ReleaseUnmanagedResources(false);}finally {}}
 internal virtual void
 ReleaseUnmanagedResources([MarshalAs(UnmanagedType.U1) ] bool disposing){}
-protected override void Dispose([MarshalAs(UnmanagedType.U1) ] bool A_0){if (A_0) {
+protected override void Dispose([MarshalAs(UnmanagedType.U1) ] bool disposing){if (disposing) {
 try{DisposeNative();}finally{base.Dispose(true);}}
 else{try {ReleaseUnmanagedResources(false);}finally{
 base.Dispose(false);}}}}
@@ -120,7 +120,7 @@ finally{}}
 void FinalizeNative(){try {ReleaseUnmanagedResources(false);}finally {}}
 internal virtual void
 ReleaseUnmanagedResources([MarshalAs(UnmanagedType.U1) ] bool disposing){}
-protected override void Dispose([MarshalAs(UnmanagedType.U1) ] bool A_0){if (A_0) {
+protected override void Dispose([MarshalAs(UnmanagedType.U1) ] bool disposing){if (disposing) {
 try{DisposeNative();}finally{base.Dispose(true);}}
 else{try {ReleaseUnmanagedResources(false);}finally{
 base.Dispose(false);}}}}
@@ -152,7 +152,7 @@ return val;
 private unsafe void deleteWeakPointer(){try{OffsetTable* lwPtr=(OffsetTable*)m_weakPtr;
 if(lwPtr!=null){Module1.DeleteCoordinateLink(lwPtr,1u);
 }}finally{m_weakPtr=null;}}
-protected virtual void Dispose([MarshalAs(UnmanagedType.U1)]bool A_0){if(A_0){deleteWeakPointer();}
+protected virtual void Dispose([MarshalAs(UnmanagedType.U1)]bool disposing){if(disposing){deleteWeakPointer();}
 else{deleteWeakPointer();}}
 public void Dispose(){Dispose(true);GC.SuppressFinalize(this);GC.KeepAlive(this);}}}
 namespace Autodesk.Revit.Proxy.DB.Geolocation {
@@ -195,7 +195,7 @@ GC.KeepAlive(this);return val;}
 internal unsafe GeographicalCoordinate*
 getNativeObjectAsGeographicalCoordinate(){
 return (GeographicalCoordinate*)getValidObject();}
-protected virtual void Dispose([MarshalAs(UnmanagedType.U1) ] bool A_0){if (A_0) {
+protected virtual void Dispose([MarshalAs(UnmanagedType.U1) ] bool disposing){if (disposing) {
 try{DisposeNative();}finally{m_wpRefObject.Dispose();}}
 else{ReleaseUnmanagedResources(false);}}
 public void Dispose(){Dispose(true);GC.SuppressFinalize(this);
@@ -210,7 +210,7 @@ finally{}}
 void FinalizeNative(){try {ReleaseUnmanagedResources(false);}finally {}}
 internal virtual void
 ReleaseUnmanagedResources([MarshalAs(UnmanagedType.U1) ] bool disposing){}
-protected override void Dispose([MarshalAs(UnmanagedType.U1) ] bool A_0){if (A_0) {
+protected override void Dispose([MarshalAs(UnmanagedType.U1) ] bool disposing){if (disposing) {
 try{DisposeNative();}finally{base.Dispose(true);}}
 else{try {ReleaseUnmanagedResources(false);}finally{
 base.Dispose(false);}}}}
@@ -246,7 +246,7 @@ return val;
 private unsafe void deleteWeakPointer(){try{IndexCache* lwPtr=(IndexCache*)m_weakPtr;
 if(lwPtr!=null){Module1.DeleteBoundingBoxLink(lwPtr,1u);
 }}finally{m_weakPtr=null;}}
-protected virtual void Dispose([MarshalAs(UnmanagedType.U1)]bool A_0){if(A_0){deleteWeakPointer();}
+protected virtual void Dispose([MarshalAs(UnmanagedType.U1)]bool disposing){if(disposing){deleteWeakPointer();}
 else{deleteWeakPointer();}}
 public void Dispose(){Dispose(true);GC.SuppressFinalize(this);GC.KeepAlive(this);}}}
 namespace Autodesk.Revit.Proxy.DB.Geolocation {
@@ -289,7 +289,7 @@ GC.KeepAlive(this);return val;}
 internal unsafe GeolocationBoundingBox*
 getNativeObjectAsGeolocationBoundingBox(){
 return (GeolocationBoundingBox*)getValidObject();}
-protected virtual void Dispose([MarshalAs(UnmanagedType.U1) ] bool A_0){if (A_0) {
+protected virtual void Dispose([MarshalAs(UnmanagedType.U1) ] bool disposing){if (disposing) {
 try{DisposeNative();}finally{m_wpRefObject.Dispose();}}
 else{ReleaseUnmanagedResources(false);}}
 public void Dispose(){Dispose(true);GC.SuppressFinalize(this);
@@ -306,7 +306,7 @@ finally{}}
 void FinalizeNative(){try {ReleaseUnmanagedResources(false);}finally {}}
 internal virtual void
 ReleaseUnmanagedResources([MarshalAs(UnmanagedType.U1) ] bool disposing){}
-protected override void Dispose([MarshalAs(UnmanagedType.U1) ] bool A_0){if (A_0) {
+protected override void Dispose([MarshalAs(UnmanagedType.U1) ] bool disposing){if (disposing) {
 try{DisposeNative();}finally{base.Dispose(true);}}
 else{try {ReleaseUnmanagedResources(false);}finally{
 base.Dispose(false);}}}}
@@ -322,7 +322,7 @@ finally{}}
 void FinalizeNative(){try {ReleaseUnmanagedResources(false);}finally {}}
 internal virtual void
 ReleaseUnmanagedResources([MarshalAs(UnmanagedType.U1) ] bool disposing){}
-protected override void Dispose([MarshalAs(UnmanagedType.U1) ] bool A_0){if (A_0) {
+protected override void Dispose([MarshalAs(UnmanagedType.U1) ] bool disposing){if (disposing) {
 try{DisposeNative();}finally{base.Dispose(true);}}
 else{try {ReleaseUnmanagedResources(false);}finally{
 base.Dispose(false);}}}}
@@ -339,7 +339,7 @@ finally{}}
 void FinalizeNative(){try {ReleaseUnmanagedResources(false);}finally {}}
 internal virtual void
 ReleaseUnmanagedResources([MarshalAs(UnmanagedType.U1) ] bool disposing){}
-protected override void Dispose([MarshalAs(UnmanagedType.U1) ] bool A_0){if (A_0) {
+protected override void Dispose([MarshalAs(UnmanagedType.U1) ] bool disposing){if (disposing) {
 try{DisposeNative();}finally{base.Dispose(true);}}
 else{try {ReleaseUnmanagedResources(false);}finally{
 base.Dispose(false);}}}}
@@ -355,7 +355,7 @@ finally{}}
 void FinalizeNative(){try {ReleaseUnmanagedResources(false);}finally {}}
 internal virtual void
 ReleaseUnmanagedResources([MarshalAs(UnmanagedType.U1) ] bool disposing){}
-protected override void Dispose([MarshalAs(UnmanagedType.U1) ] bool A_0){if (A_0) {
+protected override void Dispose([MarshalAs(UnmanagedType.U1) ] bool disposing){if (disposing) {
 try{DisposeNative();}finally{base.Dispose(true);}}
 else{try {ReleaseUnmanagedResources(false);}finally{
 base.Dispose(false);}}}}
@@ -387,7 +387,7 @@ return val;
 private unsafe void deleteWeakPointer(){try{BitmapCursor* lwPtr=(BitmapCursor*)m_weakPtr;
 if(lwPtr!=null){Module1.DeleteJsonRecordLink(lwPtr,1u);
 }}finally{m_weakPtr=null;}}
-protected virtual void Dispose([MarshalAs(UnmanagedType.U1)]bool A_0){if(A_0){deleteWeakPointer();}
+protected virtual void Dispose([MarshalAs(UnmanagedType.U1)]bool disposing){if(disposing){deleteWeakPointer();}
 else{deleteWeakPointer();}}
 public void Dispose(){Dispose(true);GC.SuppressFinalize(this);GC.KeepAlive(this);}}}
 namespace Autodesk.Revit.Proxy.DB.Geolocation {
@@ -430,7 +430,7 @@ GC.KeepAlive(this);return val;}
 internal unsafe GeolocationJsonRecord*
 getNativeObjectAsGeolocationJsonRecord(){
 return (GeolocationJsonRecord*)getValidObject();}
-protected virtual void Dispose([MarshalAs(UnmanagedType.U1) ] bool A_0){if (A_0) {
+protected virtual void Dispose([MarshalAs(UnmanagedType.U1) ] bool disposing){if (disposing) {
 try{DisposeNative();}finally{m_wpRefObject.Dispose();}}
 else{ReleaseUnmanagedResources(false);}}
 public void Dispose(){Dispose(true);GC.SuppressFinalize(this);
