@@ -539,8 +539,8 @@ internal partial class Module1
 
     internal unsafe static void ConvertXyzListFromNative(Point* nativeObj, ref IList<XYZProxy> managedObj, _api_proxytype_tag_arr tag)
     {
-        std70.XyzIterator it = default;
-        std70.XyzIterator last = default;
+        std.XyzIterator it = default;
+        std.XyzIterator last = default;
         SetXyzIteratorTarget(&it, (XYZUtils.XYZ*)(*(long*)nativeObj));
         SetXyzIteratorTarget(&last, (XYZUtils.XYZ*)((long*)nativeObj)[1]);
         List<XYZProxy> list = new List<XYZProxy>();
@@ -730,8 +730,8 @@ internal partial class Module1
 
     internal unsafe static void ConvertJsonRecordFromNative(JobTicket* nativeObj, ref IList<GeolocationJsonRecordProxy> managedObj, _api_proxytype_tag_ownerarr tag)
     {
-        std70.PointerIterator it = default;
-        std70.PointerIterator last = default;
+        std.PointerIterator it = default;
+        std.PointerIterator last = default;
         SetPointerIteratorTarget(&it, (ContextSlot*)(*(long*)nativeObj));
         SetPointerIteratorTarget(&last, (ContextSlot*)((long*)nativeObj)[1]);
         List<GeolocationJsonRecordProxy> list = new List<GeolocationJsonRecordProxy>();

@@ -169,14 +169,10 @@ namespace CoordinateSystems
     internal struct ListAllocatorTag { private long m_storage; }
 }
 
-namespace std70
+namespace std
 {
     internal struct PointerIterator { private long m_storage; }
     internal struct XyzIterator { private long m_storage; }
-}
-
-namespace std
-{
     [StructLayout(LayoutKind.Sequential, Size = 64)] internal struct NativeListHandle { private long m_storage; }
     internal struct ListNodeBase { private long m_storage; }
     internal struct ListNodeLink { private long m_storage; }

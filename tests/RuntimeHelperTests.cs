@@ -14,7 +14,6 @@ using APIUnmanagedBoxes;
 using ATL;
 using CoordinateSystems;
 using std;
-using std70;
 
 public unsafe class RuntimeHelperTests
 {

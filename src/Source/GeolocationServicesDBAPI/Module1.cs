@@ -811,28 +811,28 @@ internal partial class Module1
   internal static unsafe std.ListElement* PeekListHead(CoordinateSystems.ListHandle* h) => (std.ListElement*) *(long*) h;
 
   [return: MarshalAs(UnmanagedType.U1)]
-  internal static unsafe bool PointerIteratorEquals(std70.PointerIterator* h, std70.PointerIterator* _Right)
+  internal static unsafe bool PointerIteratorEquals(std.PointerIterator* h, std.PointerIterator* _Right)
   {
     long num = *(long*) h;
     long right = *(long*) _Right;
     return num == right;
   }
 
-  internal static unsafe std70.PointerIterator* AdvancePointerIterator(std70.PointerIterator* h)
+  internal static unsafe std.PointerIterator* AdvancePointerIterator(std.PointerIterator* h)
   {
     *(long*) h = *(long*) h + 8L;
     return h;
   }
 
-  internal static unsafe ContextSlot* DerefPointerIterator(std70.PointerIterator* h) => (ContextSlot*) *(long*) h;
+  internal static unsafe ContextSlot* DerefPointerIterator(std.PointerIterator* h) => (ContextSlot*) *(long*) h;
 
-  internal static unsafe std70.PointerIterator* InitIteratorFromSource(SourceIteratorHandle* h, std70.PointerIterator* n)
+  internal static unsafe std.PointerIterator* InitIteratorFromSource(SourceIteratorHandle* h, std.PointerIterator* n)
   {
     *(long*) n = (long) AllocateNarrowBuffer((sbyte*) *(long*) h);
     return n;
   }
 
-  internal static unsafe std70.PointerIterator* InitIteratorFromSourceRaw(SourceIteratorHandle* h, std70.PointerIterator* n)
+  internal static unsafe std.PointerIterator* InitIteratorFromSourceRaw(SourceIteratorHandle* h, std.PointerIterator* n)
   {
     *(long*) n = *(long*) h;
     return n;
@@ -875,28 +875,28 @@ internal partial class Module1
   }
 
   [return: MarshalAs(UnmanagedType.U1)]
-  internal static unsafe bool XyzIteratorEquals(std70.XyzIterator* h, std70.XyzIterator* _Right)
+  internal static unsafe bool XyzIteratorEquals(std.XyzIterator* h, std.XyzIterator* _Right)
   {
     long num = *(long*) h;
     long right = *(long*) _Right;
     return num == right;
   }
 
-  internal static unsafe std70.XyzIterator* AdvanceXyzIterator(std70.XyzIterator* h)
+  internal static unsafe std.XyzIterator* AdvanceXyzIterator(std.XyzIterator* h)
   {
     *(long*) h = *(long*) h + 24L;
     return h;
   }
 
-  internal static unsafe XYZUtils.XYZ* DerefXyzIterator(std70.XyzIterator* h) => (XYZUtils.XYZ*) *(long*) h;
+  internal static unsafe XYZUtils.XYZ* DerefXyzIterator(std.XyzIterator* h) => (XYZUtils.XYZ*) *(long*) h;
 
-  internal static unsafe std70.XyzIterator* InitXyzIteratorFromSource(Point* h, std70.XyzIterator* n)
+  internal static unsafe std.XyzIterator* InitXyzIteratorFromSource(Point* h, std.XyzIterator* n)
   {
     *(long*) n = (long) AllocateNarrowBuffer((sbyte*) *(long*) h);
     return n;
   }
 
-  internal static unsafe std70.XyzIterator* InitXyzIteratorFromSourceRaw(Point* h, std70.XyzIterator* n)
+  internal static unsafe std.XyzIterator* InitXyzIteratorFromSourceRaw(Point* h, std.XyzIterator* n)
   {
     *(long*) n = *(long*) h;
     return n;
@@ -949,7 +949,7 @@ internal partial class Module1
     return (IntPtr) num != IntPtr.Zero;
   }
 
-  internal static unsafe std70.PointerIterator* SetPointerIteratorTarget(std70.PointerIterator* h, ContextSlot* _Ptr)
+  internal static unsafe std.PointerIterator* SetPointerIteratorTarget(std.PointerIterator* h, ContextSlot* _Ptr)
   {
     *(long*) h = (long) _Ptr;
     return h;
@@ -986,7 +986,7 @@ internal partial class Module1
 
   internal static unsafe std.VectorElement* AllocateVectorElements(CoordinateSystems.VectorAllocator* h, ulong nObjects) => (std.VectorElement*) AllocateAlignedBuffer(nObjects, 16UL);
 
-  internal static unsafe std70.XyzIterator* SetXyzIteratorTarget(std70.XyzIterator* h, XYZUtils.XYZ* _Ptr)
+  internal static unsafe std.XyzIterator* SetXyzIteratorTarget(std.XyzIterator* h, XYZUtils.XYZ* _Ptr)
   {
     *(long*) h = (long) _Ptr;
     return h;
