@@ -49,7 +49,7 @@ internal unsafe partial class Module1
 
     internal static int _atexit_m(delegate*<void> function)
     {
-        b.ModuleUninitializer._ModuleUninitializer.AddHandler((source, arguments) => function());
+        CrtImplementationDetails.ModuleUninitializer._ModuleUninitializer.AddHandler((source, arguments) => function());
         return 0;
     }
 

@@ -162,7 +162,7 @@ public unsafe class RuntimeHelperTests
         RunStaticInitializer();
         CAtlStringMgr* manager = s_stringManager;
         Assert.True(IsLiveBlock(manager));
-        b.ModuleUninitializer handlers = b.ModuleUninitializer._ModuleUninitializer;
+        CrtImplementationDetails.ModuleUninitializer handlers = CrtImplementationDetails.ModuleUninitializer._ModuleUninitializer;
         int count = handlers.Count;
         RegisterExitHandler();
         bool laterRanFirst = false;
@@ -171,7 +171,7 @@ public unsafe class RuntimeHelperTests
         try
         {
             // What domain unload and process exit call.
-            typeof(b.ModuleUninitializer).GetMethod("SingletonDomainUnload", BindingFlags.NonPublic | BindingFlags.Instance)
+            typeof(CrtImplementationDetails.ModuleUninitializer).GetMethod("SingletonDomainUnload", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(handlers, new object[] { null, EventArgs.Empty });
             Assert.True(laterRanFirst);
             Assert.True(s_stringManager == null);
@@ -185,12 +185,12 @@ public unsafe class RuntimeHelperTests
     {
         var primary = new Exception("primary");
         var nested = new Exception("nested");
-        var e = new b.ModuleLoadExceptionHandlerException("module failed", primary, nested);
+        var e = new CrtImplementationDetails.ModuleLoadExceptionHandlerException("module failed", primary, nested);
         string text = e.ToString();
         Assert.Contains(e.GetType() + ": module failed", text);
         Assert.Contains("--- Start of primary exception ---\n" + primary + "\n--- End of primary exception ---", text);
         Assert.Contains("--- Start of nested exception ---\n" + nested + "\n--- End of nested exception ---", text);
-        string bare = new b.ModuleLoadExceptionHandlerException("m", null, null).ToString();
+        string bare = new CrtImplementationDetails.ModuleLoadExceptionHandlerException("m", null, null).ToString();
         Assert.Contains("primary exception ---\n\n---", bare);
         Assert.Contains("nested exception ---\n\n---", bare);
 #pragma warning disable SYSLIB0050, SYSLIB0051
@@ -198,7 +198,7 @@ public unsafe class RuntimeHelperTests
         e.GetObjectData(info, default);
 #pragma warning restore SYSLIB0050, SYSLIB0051
         Assert.Same(nested, info.GetValue("NestedException", typeof(Exception)));
-        var restored = (b.ModuleLoadExceptionHandlerException)Activator.CreateInstance(e.GetType(),
+        var restored = (CrtImplementationDetails.ModuleLoadExceptionHandlerException)Activator.CreateInstance(e.GetType(),
             BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { info, default(StreamingContext) }, null);
         Assert.Same(nested, restored.NestedException);
     }

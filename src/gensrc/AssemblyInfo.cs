@@ -69,7 +69,7 @@ namespace vc.cppcli.attributes.i
     }
 }
 
-namespace b
+namespace CrtImplementationDetails
 {
     [Serializable]
     internal class Exception : System.Exception
