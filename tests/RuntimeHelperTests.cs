@@ -98,7 +98,7 @@ public unsafe class RuntimeHelperTests
         FreeGCHandle((NativeRef8*)&slot);
         AllocTypeGcHandle((NativeBlock8*)&slot, typeof(string));
         Assert.Same(typeof(string), Target(&slot));
-        DestroyAktBox((NativeBlock8*)&slot);
+        DestroyGcHandleBox((NativeBlock8*)&slot);
         AllocTypeGcHandle((NativeGcHandle*)&slot, typeof(int));
         Assert.Same(typeof(int), Target(&slot));
         FreeGcHandle((NativeGcHandle*)&slot);
@@ -113,7 +113,7 @@ public unsafe class RuntimeHelperTests
             p => FreeGcHandle((NativeGcHandle*)p),
             p => NativeRef8.DestroyNative((NativeRef8*)p),
             p => NativeBlock8.DestroyNative((NativeBlock8*)p),
-            p => DestroyAktBox((NativeBlock8*)p),
+            p => DestroyGcHandleBox((NativeBlock8*)p),
         };
         foreach (var free in frees)
         {
@@ -137,7 +137,7 @@ public unsafe class RuntimeHelperTests
             (t, s) => AssignGCHandle((NativeRef8*)t, (NativeRef8*)s),
             (t, s) => CopyGcHandle((NativeGcHandle*)t, (NativeGcHandle*)s),
             (t, s) => NativeBlock8.AssignFrom((NativeBlock8*)t, (NativeBlock8*)s),
-            (t, s) => AssignAktBox((NativeBlock8*)t, (NativeBlock8*)s),
+            (t, s) => AssignGcHandleBox((NativeBlock8*)t, (NativeBlock8*)s),
             (t, s) => NativeHandle8.ConstructFrom((NativeHandle8*)t, (NativeHandle8*)s),
             (t, s) => MoveNativeSlot((NativeHandle8*)t, (NativeHandle8*)s),
         };

@@ -574,7 +574,7 @@ internal unsafe partial class Module1
         pResult = self;
         return pResult;
     }
-    internal static void ReleasePf(ATL.ExceptionHolder* self)
+    internal static void ReleaseExceptionHolder(ATL.ExceptionHolder* self)
     {
         DestroyExceptionHolder(self);
     }
@@ -691,7 +691,7 @@ internal unsafe partial class Module1
         (*(long*)self) = (long)0;
         return concept;
     }
-    internal static std.UtHolder* CastNmToUt(std.ConceptStorage* self)
+    internal static std.UtHolder* CastConceptStorageToUt(std.ConceptStorage* self)
     {
         std.UtHolder* pResult;
         pResult = (std.UtHolder*)self;
@@ -1189,11 +1189,11 @@ internal unsafe partial class Module1
         }
         return new Autodesk.Revit.Proxy.DB.Geolocation.AdvancedGeolocationProxy(pNativeObj, owned);
     }
-    internal static void DestroyAktBox(APIUnmanagedBoxes.NativeBlock8* self)
+    internal static void DestroyGcHandleBox(APIUnmanagedBoxes.NativeBlock8* self)
     {
         FreeGcHandle((NativeGcHandle*)self);
     }
-    internal static APIUnmanagedBoxes.NativeBlock8* AssignAktBox(APIUnmanagedBoxes.NativeBlock8* self, APIUnmanagedBoxes.NativeBlock8* other)
+    internal static APIUnmanagedBoxes.NativeBlock8* AssignGcHandleBox(APIUnmanagedBoxes.NativeBlock8* self, APIUnmanagedBoxes.NativeBlock8* other)
     {
         APIUnmanagedBoxes.NativeBlock8* pResult;
         CopyGcHandle((NativeGcHandle*)self, (NativeGcHandle*)other);
