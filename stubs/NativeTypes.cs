@@ -196,18 +196,18 @@ namespace std
     internal struct _Zero_then_variadic_args_t { }
     internal struct ConceptHolder { private long m_storage; }
     internal struct ConceptStorage { private long m_storage; }
-    internal struct UhAllocator { private long m_storage; }
-    internal struct OlAllocator { private long m_storage; }
-    internal struct SgHolder { private long m_storage; }
-    internal struct ShHolder { private long m_storage; internal struct _Bxty { private long m_storage; } }
-    internal struct SiHolder { private long m_storage; }
-    internal struct QvHolder { private long m_storage; internal struct _Bxty { private long m_storage; } }
-    internal struct LiHolder { private long m_storage; }
-    internal struct BsHolder { private long m_storage; }
-    internal struct UsHolder { private long m_storage; }
-    internal struct UtHolder { private long m_storage; }
-    internal struct UuHolder { private long m_storage; }
-    internal struct UvHolder { private long m_storage; }
+    internal struct CharAllocator { private long m_storage; }
+    internal struct SbyteAllocator { private long m_storage; }
+    internal struct CharStringPair { private long m_storage; }
+    internal struct CharStringValue { private long m_storage; internal struct _Bxty { private long m_storage; } }
+    internal struct SbyteStringPair { private long m_storage; }
+    internal struct SbyteStringValue { private long m_storage; internal struct _Bxty { private long m_storage; } }
+    internal struct CharString { private long m_storage; }
+    internal struct SbyteString { private long m_storage; }
+    internal struct ConceptHolderDeleter { private long m_storage; }
+    internal struct ConceptStorageDeleter { private long m_storage; }
+    internal struct ConceptHolderPair { private long m_storage; }
+    internal struct ConceptStoragePair { private long m_storage; }
     internal struct UyHolder { private long m_storage; }
     internal struct VaHolder { private long m_storage; }
     internal struct VdHolder { private long m_storage; }

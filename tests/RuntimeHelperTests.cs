@@ -252,7 +252,7 @@ public unsafe class RuntimeHelperTests
     [Fact]
     public void Job12_CharHelpersThrowBadArrayLengthPastTheLargestCount()
     {
-        ulong largest = GetMaxUhSize(null), tooMany = largest + 1;
+        ulong largest = GetMaxCharAllocatorSize(null), tooMany = largest + 1;
         ulong* count = &tooMany, capacity = &largest; // a buffer adds its terminator: one too many
         Assert.Throws<OverflowException>(() => AllocateCharArray(null, *count));
         Assert.Throws<OverflowException>(() => AllocateCharCount(null, count));
@@ -282,7 +282,7 @@ public unsafe class RuntimeHelperTests
         Assert.True(MinPointer(&small, &big) == &small && MinPointer(&big, &small) == &small);
         Assert.True(MaxPointer(&small, &same) == &small && MinPointer(&small, &same) == &small);
         Assert.Equal(new[] { ulong.MaxValue, 0x7ffffffffffffffeUL, 0x7fffffffffffffffUL, 0x7fffffffffffffffUL },
-            new[] { GetMaxAllocatorSize(null), GetMaxLiSize(null), GetMaxBsSize(null), GetMaxUhSize(null) });
+            new[] { GetMaxAllocatorSize(null), GetMaxCharStringSize(null), GetMaxSbyteStringSize(null), GetMaxCharAllocatorSize(null) });
     }
 
     [Fact]

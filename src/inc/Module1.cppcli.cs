@@ -599,16 +599,16 @@ internal unsafe partial class Module1
         pResult = (OnDetachedField.OnDetachedFieldConcept*)(*(long*)self);
         return pResult;
     }
-    internal static void ResetSgHolder(std.SgHolder* self)
+    internal static void ResetCharStringPair(std.CharStringPair* self)
     {
     }
-    internal static void ResetShHolder(std.ShHolder* self)
+    internal static void ResetCharStringValue(std.CharStringValue* self)
     {
     }
-    internal static void ResetSiHolder(std.SiHolder* self)
+    internal static void ResetSbyteStringPair(std.SbyteStringPair* self)
     {
     }
-    internal static void ResetQvHolder(std.QvHolder* self)
+    internal static void ResetSbyteStringValue(std.SbyteStringValue* self)
     {
     }
     internal static ulong* MinPointer(ulong* _Left, ulong* _Right)
@@ -628,22 +628,22 @@ internal unsafe partial class Module1
         }
         return pResult;
     }
-    internal static std.UtHolder* ForwardUt(std.UtHolder* _Arg)
+    internal static std.ConceptStorageDeleter* ForwardConceptStorageDeleter(std.ConceptStorageDeleter* _Arg)
     {
-        std.UtHolder* pResult;
+        std.ConceptStorageDeleter* pResult;
         pResult = _Arg;
         return pResult;
     }
-    internal static std.UuHolder* ConstructFromConcept(std.UuHolder* self, std._One_then_variadic_args_t tag, std.UtHolder* _Val1, OnDetachedField.OnDetachedFieldConcept** concept)
+    internal static std.ConceptHolderPair* ConstructFromConcept(std.ConceptHolderPair* self, std._One_then_variadic_args_t tag, std.ConceptStorageDeleter* _Val1, OnDetachedField.OnDetachedFieldConcept** concept)
     {
-        std.UuHolder* pResult;
+        std.ConceptHolderPair* pResult;
         (*(long*)self) = (long)(*concept);
         pResult = self;
         return pResult;
     }
-    internal static std.UvHolder* ConstructZeroed(std.UvHolder* self, std._Zero_then_variadic_args_t tag)
+    internal static std.ConceptStoragePair* ConstructZeroed(std.ConceptStoragePair* self, std._Zero_then_variadic_args_t tag)
     {
-        std.UvHolder* pResult;
+        std.ConceptStoragePair* pResult;
         (*(long*)self) = (long)0;
         pResult = self;
         return pResult;
@@ -660,28 +660,28 @@ internal unsafe partial class Module1
         pResult = (int*)_Source;
         return pResult;
     }
-    internal static std.UhAllocator* ReturnSameAllocator(std.UhAllocator* _Arg)
+    internal static std.CharAllocator* ReturnSameAllocator(std.CharAllocator* _Arg)
     {
-        std.UhAllocator* pResult;
+        std.CharAllocator* pResult;
         pResult = _Arg;
         return pResult;
     }
-    internal static std.OlAllocator* ReturnAllocatorArg(std.OlAllocator* _Arg)
+    internal static std.SbyteAllocator* ReturnAllocatorArg(std.SbyteAllocator* _Arg)
     {
-        std.OlAllocator* pResult;
+        std.SbyteAllocator* pResult;
         pResult = _Arg;
         return pResult;
     }
-    internal static std.UsHolder* CastUuToUs(std.UuHolder* self)
+    internal static std.ConceptHolderDeleter* CastConceptHolderPairToDeleter(std.ConceptHolderPair* self)
     {
-        std.UsHolder* pResult;
-        pResult = (std.UsHolder*)self;
+        std.ConceptHolderDeleter* pResult;
+        pResult = (std.ConceptHolderDeleter*)self;
         return pResult;
     }
-    internal static std.UtHolder* CastUvToUt(std.UvHolder* self)
+    internal static std.ConceptStorageDeleter* CastConceptStoragePairToDeleter(std.ConceptStoragePair* self)
     {
-        std.UtHolder* pResult;
-        pResult = (std.UtHolder*)self;
+        std.ConceptStorageDeleter* pResult;
+        pResult = (std.ConceptStorageDeleter*)self;
         return pResult;
     }
     internal static OnDetachedField.OnDetachedFieldConcept* ReleaseConcept(std.ConceptStorage* self)
@@ -691,51 +691,51 @@ internal unsafe partial class Module1
         (*(long*)self) = (long)0;
         return concept;
     }
-    internal static std.UtHolder* CastConceptStorageToUt(std.ConceptStorage* self)
+    internal static std.ConceptStorageDeleter* CastConceptStorageToDeleter(std.ConceptStorage* self)
     {
-        std.UtHolder* pResult;
-        pResult = (std.UtHolder*)self;
+        std.ConceptStorageDeleter* pResult;
+        pResult = (std.ConceptStorageDeleter*)self;
         return pResult;
     }
-    internal static void DestroyShBxty(std.ShHolder._Bxty* self)
+    internal static void DestroyCharStringBuffer(std.CharStringValue._Bxty* self)
     {
     }
-    internal static void DestroyQvBxty(std.QvHolder._Bxty* self)
+    internal static void DestroySbyteStringBuffer(std.SbyteStringValue._Bxty* self)
     {
     }
-    internal static std.OlAllocator* ReturnAllocatorWith(std.OlAllocator* self, std.OlAllocator* _Al)
+    internal static std.SbyteAllocator* ReturnAllocatorWith(std.SbyteAllocator* self, std.SbyteAllocator* _Al)
     {
-        std.OlAllocator* pResult;
+        std.SbyteAllocator* pResult;
         pResult = self;
         return pResult;
     }
-    internal static std.UhAllocator* CastLiToUh(std.LiHolder* self)
+    internal static std.CharAllocator* CastCharStringToAllocator(std.CharString* self)
     {
-        std.UhAllocator* pResult;
-        pResult = (std.UhAllocator*)self;
+        std.CharAllocator* pResult;
+        pResult = (std.CharAllocator*)self;
         return pResult;
     }
-    internal static std.OlAllocator* CastBsToOl(std.BsHolder* self)
+    internal static std.SbyteAllocator* CastSbyteStringToSbyteAllocator(std.SbyteString* self)
     {
-        std.OlAllocator* pResult;
-        pResult = (std.OlAllocator*)self;
+        std.SbyteAllocator* pResult;
+        pResult = (std.SbyteAllocator*)self;
         return pResult;
     }
-    internal static std.OlAllocator* CastBsToAllocator(std.BsHolder* self)
+    internal static std.SbyteAllocator* CastSbyteStringToAllocator(std.SbyteString* self)
     {
-        std.OlAllocator* pResult;
-        pResult = (std.OlAllocator*)self;
+        std.SbyteAllocator* pResult;
+        pResult = (std.SbyteAllocator*)self;
         return pResult;
     }
-    internal static ulong GetMaxBsSize(std.BsHolder* self)
+    internal static ulong GetMaxSbyteStringSize(std.SbyteString* self)
     {
         ulong pResult;
         pResult = unchecked((ulong)(0x7fffffffffffffff));
         return pResult;
     }
-    internal static std.OlAllocator* AssignAllocator(std.OlAllocator* self, std.OlAllocator* other)
+    internal static std.SbyteAllocator* AssignAllocator(std.SbyteAllocator* self, std.SbyteAllocator* other)
     {
-        std.OlAllocator* pResult;
+        std.SbyteAllocator* pResult;
         pResult = self;
         return pResult;
     }
@@ -757,19 +757,19 @@ internal unsafe partial class Module1
         pResult = self;
         return pResult;
     }
-    internal static std.UhAllocator* AssignUh(std.UhAllocator* self, std.UhAllocator* other)
+    internal static std.CharAllocator* AssignCharAllocator(std.CharAllocator* self, std.CharAllocator* other)
     {
-        std.UhAllocator* pResult;
+        std.CharAllocator* pResult;
         pResult = self;
         return pResult;
     }
-    internal static std.UsHolder* ConstructUs(std.UsHolder* self, std.UtHolder* other)
+    internal static std.ConceptHolderDeleter* ConstructConceptHolderDeleter(std.ConceptHolderDeleter* self, std.ConceptStorageDeleter* other)
     {
-        std.UsHolder* pResult;
+        std.ConceptHolderDeleter* pResult;
         pResult = self;
         return pResult;
     }
-    internal static sbyte* AllocateSbyteBuffer(std.OlAllocator* _Al, ulong* _Capacity)
+    internal static sbyte* AllocateSbyteBuffer(std.SbyteAllocator* _Al, ulong* _Capacity)
     {
         sbyte* pResult;
         ulong size;
@@ -791,13 +791,13 @@ internal unsafe partial class Module1
         pResult = _Arg;
         return pResult;
     }
-    internal static std.UhAllocator* ReturnUhArg(std.UhAllocator* _Arg)
+    internal static std.CharAllocator* ReturnCharAllocatorArg(std.CharAllocator* _Arg)
     {
-        std.UhAllocator* pResult;
+        std.CharAllocator* pResult;
         pResult = _Arg;
         return pResult;
     }
-    internal static char* AllocateCharBuffer(std.UhAllocator* _Al, ulong* _Capacity)
+    internal static char* AllocateCharBuffer(std.CharAllocator* _Al, ulong* _Capacity)
     {
         char* pResult;
         ulong count;
@@ -823,9 +823,9 @@ internal unsafe partial class Module1
         pResult = _Ptr;
         return pResult;
     }
-    internal static std.OlAllocator* ReturnOlArg(std.OlAllocator* _Arg)
+    internal static std.SbyteAllocator* ReturnSbyteAllocatorArg(std.SbyteAllocator* _Arg)
     {
-        std.OlAllocator* pResult;
+        std.SbyteAllocator* pResult;
         pResult = _Arg;
         return pResult;
     }
@@ -844,9 +844,9 @@ internal unsafe partial class Module1
         pResult = unchecked((long)(0x7fffffffffffffff));
         return pResult;
     }
-    internal static std.ShHolder* ReturnShArg(std.ShHolder* _Val)
+    internal static std.CharStringValue* ReturnCharStringValueArg(std.CharStringValue* _Val)
     {
-        std.ShHolder* pResult;
+        std.CharStringValue* pResult;
         pResult = _Val;
         return pResult;
     }
@@ -854,9 +854,9 @@ internal unsafe partial class Module1
     {
         (*(long*)_Obj) = (*(long*)source);
     }
-    internal static std.QvHolder* ReturnQvArg(std.QvHolder* _Val)
+    internal static std.SbyteStringValue* ReturnSbyteStringValueArg(std.SbyteStringValue* _Val)
     {
-        std.QvHolder* pResult;
+        std.SbyteStringValue* pResult;
         pResult = _Val;
         return pResult;
     }
@@ -864,71 +864,71 @@ internal unsafe partial class Module1
     {
         (*(long*)_Obj) = (*(long*)source);
     }
-    internal static std.UhAllocator* CastSgToUh(std.SgHolder* self)
+    internal static std.CharAllocator* CastCharStringPairToAllocator(std.CharStringPair* self)
     {
-        std.UhAllocator* pResult;
-        pResult = (std.UhAllocator*)self;
+        std.CharAllocator* pResult;
+        pResult = (std.CharAllocator*)self;
         return pResult;
     }
-    internal static void ResetShBxty(std.ShHolder._Bxty* self)
+    internal static void ResetCharStringBuffer(std.CharStringValue._Bxty* self)
     {
     }
-    internal static void ResetSh(std.ShHolder* self)
+    internal static void DestroyCharStringValue(std.CharStringValue* self)
     {
     }
-    internal static std.UhAllocator* ReturnUhWithAllocator(std.UhAllocator* self, std.UhAllocator* _Al)
+    internal static std.CharAllocator* ReturnCharAllocatorWith(std.CharAllocator* self, std.CharAllocator* _Al)
     {
-        std.UhAllocator* pResult;
+        std.CharAllocator* pResult;
         pResult = self;
         return pResult;
     }
-    internal static std.OlAllocator* CastSiToOl(std.SiHolder* self)
+    internal static std.SbyteAllocator* CastSbyteStringPairToSbyteAllocator(std.SbyteStringPair* self)
     {
-        std.OlAllocator* pResult;
-        pResult = (std.OlAllocator*)self;
+        std.SbyteAllocator* pResult;
+        pResult = (std.SbyteAllocator*)self;
         return pResult;
     }
-    internal static std.OlAllocator* CastSiToAllocator(std.SiHolder* self)
+    internal static std.SbyteAllocator* CastSbyteStringPairToAllocator(std.SbyteStringPair* self)
     {
-        std.OlAllocator* pResult;
-        pResult = (std.OlAllocator*)self;
+        std.SbyteAllocator* pResult;
+        pResult = (std.SbyteAllocator*)self;
         return pResult;
     }
-    internal static void ResetQvBxty(std.QvHolder._Bxty* self)
+    internal static void ResetSbyteStringBuffer(std.SbyteStringValue._Bxty* self)
     {
     }
-    internal static void ResetQv(std.QvHolder* self)
+    internal static void DestroySbyteStringValue(std.SbyteStringValue* self)
     {
     }
-    internal static ulong GetMaxAllocatorSize(std.OlAllocator* allocator)
+    internal static ulong GetMaxAllocatorSize(std.SbyteAllocator* allocator)
     {
         ulong pResult;
         pResult = ulong.MaxValue;
         return pResult;
     }
-    internal static std.UhAllocator* CastLiToUhHandle(std.LiHolder* self)
+    internal static std.CharAllocator* CastCharStringToAllocatorHandle(std.CharString* self)
     {
-        std.UhAllocator* pResult;
-        pResult = (std.UhAllocator*)self;
+        std.CharAllocator* pResult;
+        pResult = (std.CharAllocator*)self;
         return pResult;
     }
-    internal static void AssignLi(std.LiHolder* self, std.LiHolder* _Right)
+    internal static void AssignCharString(std.CharString* self, std.CharString* _Right)
     {
     }
-    internal static ulong GetMaxLiSize(std.LiHolder* self)
+    internal static ulong GetMaxCharStringSize(std.CharString* self)
     {
         ulong pResult;
         pResult = unchecked((ulong)(0x7ffffffffffffffe));
         return pResult;
     }
-    internal static void DeallocateCharBuffer(std.UhAllocator* _Al, char* _Old_ptr, ulong _Capacity)
+    internal static void DeallocateCharBuffer(std.CharAllocator* _Al, char* _Old_ptr, ulong _Capacity)
     {
         DeallocateBlock(_Old_ptr, (_Capacity + 1) * 2);
     }
-    internal static void AssignBs(std.BsHolder* self, std.BsHolder* _Right)
+    internal static void AssignSbyteString(std.SbyteString* self, std.SbyteString* _Right)
     {
     }
-    internal static void DeallocateSbyteBuffer(std.OlAllocator* _Al, sbyte* _Old_ptr, ulong _Capacity)
+    internal static void DeallocateSbyteBuffer(std.SbyteAllocator* _Al, sbyte* _Old_ptr, ulong _Capacity)
     {
         DeallocateBlock(_Old_ptr, _Capacity + 1);
     }
@@ -946,7 +946,7 @@ internal unsafe partial class Module1
         pResult = _Arg;
         return pResult;
     }
-    internal static sbyte* AllocateSbyteCount(std.OlAllocator* _Al, ulong* _Count)
+    internal static sbyte* AllocateSbyteCount(std.SbyteAllocator* _Al, ulong* _Count)
     {
         sbyte* pResult;
         pResult = (sbyte*)(AllocateByteBlock((ulong)((*(long*)_Count))));
@@ -971,7 +971,7 @@ internal unsafe partial class Module1
         pResult = _Location;
         return pResult;
     }
-    internal static char* AllocateCharCount(std.UhAllocator* _Al, ulong* _Count)
+    internal static char* AllocateCharCount(std.CharAllocator* _Al, ulong* _Count)
     {
         char* pResult;
         ulong count;
@@ -1028,13 +1028,13 @@ internal unsafe partial class Module1
     internal static void ResetBytePointerRef(sbyte** _Obj)
     {
     }
-    internal static std.UhAllocator* CastSgToUhHandle(std.SgHolder* self)
+    internal static std.CharAllocator* CastCharStringPairToAllocatorHandle(std.CharStringPair* self)
     {
-        std.UhAllocator* pResult;
-        pResult = (std.UhAllocator*)self;
+        std.CharAllocator* pResult;
+        pResult = (std.CharAllocator*)self;
         return pResult;
     }
-    internal static ulong GetMaxUhSize(std.UhAllocator* allocator)
+    internal static ulong GetMaxCharAllocatorSize(std.CharAllocator* allocator)
     {
         ulong pResult;
         pResult = unchecked((ulong)(0x7fffffffffffffff));
@@ -1048,11 +1048,11 @@ internal unsafe partial class Module1
     {
         (*(ushort*)_Left) = (*(ushort*)_Right);
     }
-    internal static void DeallocateCharArray(std.UhAllocator* self, char* _Ptr, ulong _Count)
+    internal static void DeallocateCharArray(std.CharAllocator* self, char* _Ptr, ulong _Count)
     {
         DeallocateBlock(_Ptr, _Count * 2);
     }
-    internal static void DeallocateSbyteArray(std.OlAllocator* self, sbyte* _Ptr, ulong _Count)
+    internal static void DeallocateSbyteArray(std.SbyteAllocator* self, sbyte* _Ptr, ulong _Count)
     {
         DeallocateBlock(_Ptr, _Count);
     }
@@ -1073,7 +1073,7 @@ internal unsafe partial class Module1
         }
         return pResult;
     }
-    internal static char* AllocateCharArray(std.UhAllocator* self, ulong _Count)
+    internal static char* AllocateCharArray(std.CharAllocator* self, ulong _Count)
     {
         char* pResult;
         if (_Count > unchecked((ulong)(0x7fffffffffffffff)))
@@ -1083,7 +1083,7 @@ internal unsafe partial class Module1
         pResult = (char*)(AllocateByteBlock(_Count * 2));
         return pResult;
     }
-    internal static sbyte* AllocateSbyteArray(std.OlAllocator* self, ulong _Count)
+    internal static sbyte* AllocateSbyteArray(std.SbyteAllocator* self, ulong _Count)
     {
         sbyte* pResult;
         pResult = (sbyte*)(AllocateByteBlock(_Count));
