@@ -13,7 +13,7 @@ public unsafe class ConverterTests
     static readonly ManagedProxyToNativeParameter NullAllowed = new ManagedProxyToNativeParameter("value", ManagedProxyToNativeOption.ReturnNullWithNoValidationError);
 
     [Fact]
-    public void Job6_ProxyGivesItsNativePointer()
+    public void ProxyGivesItsNativePointer()
     {
         var p = (GeolocationBoundingBox*)Module1.AllocateMemory2(64);
         var proxy = new GeolocationBoundingBoxProxy(p, true);
@@ -40,7 +40,7 @@ public unsafe class ConverterTests
     };
 
     [Fact]
-    public void Job6_NullProxyIsLeftWrittenAsZeroOrRefusedByItsParameter()
+    public void NullProxyIsLeftWrittenAsZeroOrRefusedByItsParameter()
     {
         long* target = stackalloc long[1];
         foreach (var (name, convert) in NullConverters)
@@ -56,7 +56,7 @@ public unsafe class ConverterTests
     }
 
     [Fact]
-    public void Job6_ValuesAreWrittenToTheirNativeForm()
+    public void ValuesAreWrittenToTheirNativeForm()
     {
         bool flag = true, nativeFlag = false;
         Module1.WriteNativeBool(ref flag, &nativeFlag, null, default);
@@ -104,7 +104,7 @@ public unsafe class ConverterTests
     };
 
     [Fact]
-    public void Job7_TakingEmptiesAFullSlotIntoAnOwningProxyAndGivesNullForAnEmptyOne()
+    public void TakingEmptiesAFullSlotIntoAnOwningProxyAndGivesNullForAnEmptyOne()
     {
         long* slot = stackalloc long[1];
         foreach (var (name, size, take) in Takers)
@@ -121,7 +121,7 @@ public unsafe class ConverterTests
     }
 
     [Fact]
-    public void Job7_PeekReadsTheSlotWhileDisposeAndDeleteDestroyAndZeroIt()
+    public void PeekReadsTheSlotWhileDisposeAndDeleteDestroyAndZeroIt()
     {
         var record = (GeolocationJsonRecord*)Module1.AllocateMemory2(40);
         var slot = (ContextSlot*)Module1.AllocateMemory2(8);
@@ -143,7 +143,7 @@ public unsafe class ConverterTests
     }
 
     [Fact]
-    public void Job7_NativeValuesAreReadIntoManagedOnes()
+    public void NativeValuesAreReadIntoManagedOnes()
     {
         bool nativeFlag = true, flag = false;
         Module1.ReadNativeBool(&nativeFlag, ref flag, default);
@@ -173,7 +173,7 @@ public unsafe class ConverterTests
     }
 
     [Fact]
-    public void Job8_NativeCollectionsBecomeManagedOnes()
+    public void NativeCollectionsBecomeManagedOnes()
     {
         var records = (long*)Module1.AllocateMemory2(16);
         records[0] = (long)Module1.AllocateMemory2(40);

@@ -13,7 +13,7 @@ public unsafe class ProxyLifetimeTests
     static GeographicalCoordinate* NewCoordinate() => (GeographicalCoordinate*)Module1.AllocateMemory2(40);
 
     [Fact]
-    public void Job1_OwningProxyDestroysAndFreesItsObjectOnce()
+    public void OwningProxyDestroysAndFreesItsObjectOnce()
     {
         GeographicalCoordinate* p = NewCoordinate();
         var owner = new GeographicalCoordinateProxy(p, true);
@@ -83,7 +83,7 @@ public unsafe class ProxyLifetimeTests
 
     [Theory]
     [MemberData(nameof(Kinds))]
-    public void Job1_EachOwningProxyFreesOnceAndThenRefusesAccess(string kind)
+    public void EachOwningProxyFreesOnceAndThenRefusesAccess(string kind)
     {
         var (proxy, native, access) = MakeOwning(kind);
         Assert.Equal(native, access());
@@ -98,7 +98,7 @@ public unsafe class ProxyLifetimeTests
 
     [Theory]
     [MemberData(nameof(Referenceables))]
-    public void Job2_ReferenceProxyFollowsTheDocumentObject(string kind)
+    public void ReferenceProxyFollowsTheDocumentObject(string kind)
     {
         void* p = Module1.AllocateMemory2(64);
         IDisposable proxy;
@@ -146,7 +146,7 @@ public unsafe class ProxyLifetimeTests
     }
 
     [Fact]
-    public void Job2_DisposingAReferenceLeavesTheObjectAndItsOtherReferences()
+    public void DisposingAReferenceLeavesTheObjectAndItsOtherReferences()
     {
         var p = (BasicGeolocationData*)Module1.AllocateMemory2(8);
         BasicGeolocationDataProxy first = null, second = null;
@@ -169,7 +169,7 @@ public unsafe class ProxyLifetimeTests
     }
 
     [Fact]
-    public void Job2_DisposedOrCollectedNonOwningProxyOfANonReferenceableClassLeavesTheObject()
+    public void DisposedOrCollectedNonOwningProxyOfANonReferenceableClassLeavesTheObject()
     {
         var options = (UnitConversionOptions*)Module1.AllocateMemory2(16);
         var geolocation = (GeolocationBase*)Module1.AllocateMemory2(8);
@@ -193,7 +193,7 @@ public unsafe class ProxyLifetimeTests
 
     [Theory]
     [MemberData(nameof(Kinds))]
-    public void Job3_UndisposedOwnerGoesToTheRunningApplicationsHospice(string kind)
+    public void UndisposedOwnerGoesToTheRunningApplicationsHospice(string kind)
     {
         Module1.StartRevitApplication();
         try
@@ -211,7 +211,7 @@ public unsafe class ProxyLifetimeTests
 
     [Theory]
     [MemberData(nameof(Kinds))]
-    public void Job3_UndisposedOwnerWithoutApplicationIsFreedAtOnce(string kind)
+    public void UndisposedOwnerWithoutApplicationIsFreedAtOnce(string kind)
     {
         IntPtr p = Abandon(kind);
         Collect();
@@ -243,7 +243,7 @@ public unsafe class ProxyLifetimeTests
 
     [Theory]
     [MemberData(nameof(Referenceables))]
-    public void Job3_UndisposedOwnerAndReferenceReleaseTheirLinks(string kind)
+    public void UndisposedOwnerAndReferenceReleaseTheirLinks(string kind)
     {
         IntPtr[] links = AbandonOwnerAndReference(kind);
         Assert.All(links, link => Assert.True(Module1.IsLiveBlock((void*)link)));
@@ -252,7 +252,7 @@ public unsafe class ProxyLifetimeTests
     }
 
     [Fact]
-    public void Job4_NewGeolocationObjectsAreOwnedByTheirProxy()
+    public void NewGeolocationObjectsAreOwnedByTheirProxy()
     {
         foreach (GeolocationBaseProxy proxy in new GeolocationBaseProxy[] { new BasicGeolocationProxy(), new DerivedGeolocationProxy(), new EngineeringGeolocationProxy() })
         {
@@ -269,7 +269,7 @@ public unsafe class ProxyLifetimeTests
     }
 
     [Fact]
-    public void Job5_CreatorsGiveTheirProxyOverAnOwnedObjectAndRefuseAnUnownedOne()
+    public void CreatorsGiveTheirProxyOverAnOwnedObjectAndRefuseAnUnownedOne()
     {
         var creators = new (Type type, Func<IntPtr, bool, object> create)[]
         {

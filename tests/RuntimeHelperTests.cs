@@ -20,7 +20,7 @@ public unsafe class RuntimeHelperTests
     static object Target(long* slot) => GetGCHandleTarget((NativeRef8*)slot);
 
     [Fact]
-    public void Job9_ModuleLoadRegistersABridgeCreatorForEachServerInterface()
+    public void ModuleLoadRegistersABridgeCreatorForEachServerInterface()
     {
         InvokeServerBridgeCreator();
         InvokeCreateServerBridgeCreator();
@@ -31,7 +31,7 @@ public unsafe class RuntimeHelperTests
     }
 
     [Fact]
-    public void Job9_PassThroughCreatorsRegisterAnewAndReturnTheirConstructor()
+    public void PassThroughCreatorsRegisterAnewAndReturnTheirConstructor()
     {
         Type[] types = { typeof(IGeolocationServerBase), typeof(ICreateGeolocationServerBase), typeof(ILoadGeolocationServerBase) };
         var before = types.Select(MapOfBridgeCreators.find).ToArray();
@@ -48,7 +48,7 @@ public unsafe class RuntimeHelperTests
     static readonly Func<nint, bool?, IDisposable>[] Wrappers = { G, C, L };
 
     [Fact]
-    public void Job9_ServerWrappersReleaseTheServerOnDisposeOnlyWhenOwning()
+    public void ServerWrappersReleaseTheServerOnDisposeOnlyWhenOwning()
     {
         foreach (var wrap in Wrappers)
         foreach (bool? owned in new bool?[] { true, false, null }) // null: the not-owning constructor
@@ -67,7 +67,7 @@ public unsafe class RuntimeHelperTests
     static void Abandon(Func<nint, bool?, IDisposable> wrap, void* server, bool owned) => wrap((nint)server, owned);
 
     [Fact]
-    public void Job9_UndisposedServerWrappersReleaseTheServerOnceCollectedOnlyWhenOwning()
+    public void UndisposedServerWrappersReleaseTheServerOnceCollectedOnlyWhenOwning()
     {
         foreach (var wrap in Wrappers)
         foreach (bool owned in new[] { true, false })
@@ -89,7 +89,7 @@ public unsafe class RuntimeHelperTests
     }
 
     [Fact]
-    public void Job10_GcRootStoresReadsAndFreesTheObject()
+    public void GcRootStoresReadsAndFreesTheObject()
     {
         long slot = 0;
         var callback = new object();
@@ -105,7 +105,7 @@ public unsafe class RuntimeHelperTests
     }
 
     [Fact]
-    public void Job10_EachGcRootFreeReleasesTheObjectAndZeroesTheSlot()
+    public void EachGcRootFreeReleasesTheObjectAndZeroesTheSlot()
     {
         Action<nint>[] frees =
         {
@@ -127,7 +127,7 @@ public unsafe class RuntimeHelperTests
     }
 
     [Fact]
-    public void Job10_GcRootCopiesAreIndependentHandles()
+    public void GcRootCopiesAreIndependentHandles()
     {
         var o = new object();
         long source = 0;
@@ -157,7 +157,7 @@ public unsafe class RuntimeHelperTests
     }
 
     [Fact]
-    public void Job11_ExitHandlerRunsAtUnloadAfterLaterHandlers()
+    public void ExitHandlerRunsAtUnloadAfterLaterHandlers()
     {
         RunStaticInitializer();
         CAtlStringMgr* manager = s_stringManager;
@@ -181,7 +181,7 @@ public unsafe class RuntimeHelperTests
     }
 
     [Fact]
-    public void Job11_ModuleLoadHandlerExceptionShowsAndSavesBothExceptions()
+    public void ModuleLoadHandlerExceptionShowsAndSavesBothExceptions()
     {
         var primary = new Exception("primary");
         var nested = new Exception("nested");
@@ -204,7 +204,7 @@ public unsafe class RuntimeHelperTests
     }
 
     [Fact]
-    public void Job12_MemoryAndByteBlocksAreFreedByFreeMemory()
+    public void MemoryAndByteBlocksAreFreedByFreeMemory()
     {
         void* memory = AllocateMemory(24);
         Assert.True(IsLiveBlock(memory));
@@ -222,7 +222,7 @@ public unsafe class RuntimeHelperTests
     }
 
     [Fact]
-    public void Job12_CharAndSbyteBuffersAndArraysComeAndGoInPairs()
+    public void CharAndSbyteBuffersAndArraysComeAndGoInPairs()
     {
         foreach (ulong n in new ulong[] { 0, 10, 4096 })
         {
@@ -250,7 +250,7 @@ public unsafe class RuntimeHelperTests
     }
 
     [Fact]
-    public void Job12_CharHelpersThrowBadArrayLengthPastTheLargestCount()
+    public void CharHelpersThrowBadArrayLengthPastTheLargestCount()
     {
         ulong largest = GetMaxCharAllocatorSize(null), tooMany = largest + 1;
         ulong* count = &tooMany, capacity = &largest; // a buffer adds its terminator: one too many
@@ -261,7 +261,7 @@ public unsafe class RuntimeHelperTests
     }
 
     [Fact]
-    public void Job12_VectorAndListBuffersComeAndGoInPairs()
+    public void VectorAndListBuffersComeAndGoInPairs()
     {
         void* vector = AllocateVectorBuffer(null, 3);
         void* elements = AllocateVectorElements(null, 3);
@@ -274,7 +274,7 @@ public unsafe class RuntimeHelperTests
     }
 
     [Fact]
-    public void Job12_AlignUpMinMaxPointerAndMaxSizes()
+    public void AlignUpMinMaxPointerAndMaxSizes()
     {
         Assert.Equal(new[] { 0, 8, 8, 32 }, new[] { AlignUp(0, 8), AlignUp(1, 8), AlignUp(8, 8), AlignUp(17, 16) });
         ulong small = 1, big = 0x8000000000000000UL, same = 1; // compared unsigned
@@ -286,7 +286,7 @@ public unsafe class RuntimeHelperTests
     }
 
     [Fact]
-    public void Job13_CriticalBlockHoldsTheLockUntilLeft()
+    public void CriticalBlockHoldsTheLockUntilLeft()
     {
         CComCriticalSection section = default;
         Assert.Equal(0, InitializeLock(&section));
@@ -310,7 +310,7 @@ public unsafe class RuntimeHelperTests
     }
 
     [Fact]
-    public void Job13_HresultFromWin32AndThrowIfFailed()
+    public void HresultFromWin32AndThrowIfFailed()
     {
         Assert.Equal(new[] { 0, unchecked((int)0x80070005), unchecked((int)0x80072345), unchecked((int)0x80004005) },
             new[] { HRESULT_FROM_WIN32(0), HRESULT_FROM_WIN32(5), HRESULT_FROM_WIN32(0x12345), HRESULT_FROM_WIN32(0x80004005) });
@@ -321,7 +321,7 @@ public unsafe class RuntimeHelperTests
     }
 
     [Fact]
-    public void Job13_BstrAndVariantCopies()
+    public void BstrAndVariantCopies()
     {
         char* bstr;
         fixed (char* text = "geo") bstr = SysAllocStringByteLen((long)text, 6);
@@ -342,7 +342,7 @@ public unsafe class RuntimeHelperTests
     }
 
     [Fact]
-    public void Job13_HandleSetMoveAndDetach()
+    public void HandleSetMoveAndDetach()
     {
         long first = 0, second = 0;
         void* handle = (void*)0x1234;
@@ -354,7 +354,7 @@ public unsafe class RuntimeHelperTests
     }
 
     [Fact]
-    public void Job13_StopTokenCopySharesTheStateAndCountsItself()
+    public void StopTokenCopySharesTheStateAndCountsItself()
     {
         int* state = (int*)AllocateMemory2(8);
         *state = 1;
@@ -369,7 +369,7 @@ public unsafe class RuntimeHelperTests
     }
 
     [Fact]
-    public void Job14_EachNativeExceptionGivesItsErrorCode()
+    public void EachNativeExceptionGivesItsErrorCode()
     {
         var codes = new (Err actual, Err expected)[]
         {
@@ -404,7 +404,7 @@ public unsafe class RuntimeHelperTests
     }
 
     [Fact]
-    public void Job14_ThrowAndDestroyReleaseTheNativeException()
+    public void ThrowAndDestroyReleaseTheNativeException()
     {
         Frees<RevitServerNativeException>(&ThrowRevitServerError);
         Frees<RevitServerCommunicationNativeException>(&ThrowRevitServerCommunicationError);
@@ -438,7 +438,7 @@ public unsafe class RuntimeHelperTests
     }
 
     [Fact]
-    public void Job15_IteratorsWalkANativeVector()
+    public void IteratorsWalkANativeVector()
     {
         XYZUtils.XYZ* xyz = stackalloc XYZUtils.XYZ[3];
         for (int i = 0; i < 3; i++) xyz[i].Y = 10 * (i + 1);
@@ -458,7 +458,7 @@ public unsafe class RuntimeHelperTests
     }
 
     [Fact]
-    public void Job15_ElementCopiesMoveWholeElementsAndPointersSwap()
+    public void ElementCopiesMoveWholeElementsAndPointersSwap()
     {
         long* from = stackalloc long[] { 1, 2, 3, 4, 5, 6, 7, 8, 9 };
         long* to = stackalloc long[9];
@@ -473,7 +473,7 @@ public unsafe class RuntimeHelperTests
     }
 
     [Fact]
-    public void Job15_ReleaseVectorStorageFreesAndEmptiesTheVector()
+    public void ReleaseVectorStorageFreesAndEmptiesTheVector()
     {
         long vector = (long)AllocateVectorBuffer(null, 2), none = 0;
         void* storage = (void*)vector;
@@ -485,7 +485,7 @@ public unsafe class RuntimeHelperTests
     }
 
     [Fact]
-    public void Job15_ListHelpersWalkTheNodesAndFreeThem()
+    public void ListHelpersWalkTheNodesAndFreeThem()
     {
         // A list: the head node, then the count; each node is next, prev, key, value.
         long head = (long)AllocateMemory2(32), first = (long)AllocateMemory2(32), second = (long)AllocateMemory2(32);
@@ -512,7 +512,7 @@ public unsafe class RuntimeHelperTests
     }
 
     [Fact]
-    public void Job15_FormatNativeStringFillsEachPlaceholderInTurn()
+    public void FormatNativeStringFillsEachPlaceholderInTurn()
     {
         long text = 0;
         fixed (char* format = "%s/%s (%s, %s)", a = "EPSG", b = "4326", c = "lat", d = "lon")
