@@ -34,7 +34,7 @@ internal partial class Module1
   internal static unsafe void DisposeCoordinate(RouteKey* h)
   {
     GeographicalCoordinate* geographicalCoordinatePtr = (GeographicalCoordinate*) *(long*) h;
-    if ((IntPtr) geographicalCoordinatePtr != IntPtr.Zero)
+    if (geographicalCoordinatePtr != null)
     {
       ResetCoordinate(geographicalCoordinatePtr);
       FreeGeoData((void*) geographicalCoordinatePtr);
@@ -62,7 +62,7 @@ internal partial class Module1
 
   internal static unsafe APIUnmanagedBoxes.NativeBlock8* AllocTypeGcHandle(APIUnmanagedBoxes.NativeBlock8* h, Type pObject)
   {
-    IntPtr num = (IntPtr) GCHandle.Alloc((object) pObject);
+    IntPtr num = (IntPtr) GCHandle.Alloc(pObject);
     *(long*) h = (long) num;
     return h;
   }
@@ -77,7 +77,7 @@ internal partial class Module1
   internal static unsafe void DisposeUnitOptions(ResultSlot* h)
   {
     UnitConversionOptions* unitConversionOptionsPtr = (UnitConversionOptions*) *(long*) h;
-    if ((IntPtr) unitConversionOptionsPtr != IntPtr.Zero)
+    if (unitConversionOptionsPtr != null)
     {
       ResetUnitConversionOptions(unitConversionOptionsPtr);
       delete((void*) unitConversionOptionsPtr, 16UL);
@@ -95,7 +95,7 @@ internal partial class Module1
   internal static unsafe void DisposeBoundingBox(PacketSlot* h)
   {
     GeolocationBoundingBox* geolocationBoundingBoxPtr = (GeolocationBoundingBox*) *(long*) h;
-    if ((IntPtr) geolocationBoundingBoxPtr != IntPtr.Zero)
+    if (geolocationBoundingBoxPtr != null)
     {
       ResetBoundingBox(geolocationBoundingBoxPtr);
       FreeAdvancedBuffer((void*) geolocationBoundingBoxPtr);
@@ -122,7 +122,7 @@ internal partial class Module1
   internal static unsafe void DisposeJsonRecord(ContextSlot* h)
   {
     GeolocationJsonRecord* geolocationJsonRecordPtr = (GeolocationJsonRecord*) *(long*) h;
-    if ((IntPtr) geolocationJsonRecordPtr != IntPtr.Zero)
+    if (geolocationJsonRecordPtr != null)
     {
       ResetJsonRecord(geolocationJsonRecordPtr);
       FreeBlock((void*) geolocationJsonRecordPtr);
@@ -140,7 +140,7 @@ internal partial class Module1
   internal static unsafe void DisposeForgeTypeId(StreamPosition* h)
   {
     ForgeTypeId* forgeTypeIdPtr = (ForgeTypeId*) *(long*) h;
-    if ((IntPtr) forgeTypeIdPtr != IntPtr.Zero)
+    if (forgeTypeIdPtr != null)
     {
       ResetTypeId(forgeTypeIdPtr);
       ReleaseHandle((void*) forgeTypeIdPtr);
@@ -158,9 +158,9 @@ internal partial class Module1
   internal static unsafe void* DeleteForgeTypeId(ForgeTypeId* h, uint flags)
   {
     ResetTypeId(h);
-    if (((int) flags & 1) != 0)
+    if ((flags & 1) != 0)
     {
-      if (((int) flags & 4) == 0)
+      if ((flags & 4) == 0)
         ReleaseHandle((void*) h);
       else
         delete((void*) h, 8UL);
@@ -251,7 +251,7 @@ internal partial class Module1
     _api_proxytype_tag_owner tag)
   {
     if (*(long*) nativeObj == 0L)
-      managedObj = (GeographicalCoordinateProxy) null;
+      managedObj = null;
     else
       ConvertGeographicalCoordinateToProxy(nativeObj, ref managedObj);
   }
@@ -271,7 +271,7 @@ internal partial class Module1
     _api_proxytype_tag_owner tag)
   {
     if (*(long*) nativeObj == 0L)
-      managedObj = (GeolocationBoundingBoxProxy) null;
+      managedObj = null;
     else
       TakeGeolocationBoundingBox(nativeObj, ref managedObj);
   }
@@ -282,7 +282,7 @@ internal partial class Module1
     _api_proxytype_tag_owner tag)
   {
     if (*(long*) nativeObj == 0L)
-      managedObj = (GeolocationBaseProxy) null;
+      managedObj = null;
     else
       ConvertGeolocationBaseToProxy(nativeObj, ref managedObj);
   }
@@ -293,7 +293,7 @@ internal partial class Module1
     _api_proxytype_tag_owner tag)
   {
     if (*(long*) nativeObj == 0L)
-      managedObj = (TransformProxy) null;
+      managedObj = null;
     else
       ConvertTransformToProxy(nativeObj, ref managedObj);
   }
@@ -339,7 +339,7 @@ internal partial class Module1
     _api_proxytype_tag_owner tag)
   {
     if (*(long*) nativeObj == 0L)
-      managedObj = (ForgeTypeIdProxy) null;
+      managedObj = null;
     else
       ConvertForgeTypeIdToProxy(nativeObj, ref managedObj);
   }
@@ -350,7 +350,7 @@ internal partial class Module1
     _api_proxytype_tag_owner tag)
   {
     if (*(long*) nativeObj == 0L)
-      managedObj = (GeolocationJsonRecordProxy) null;
+      managedObj = null;
     else
       TakeGeolocationJsonRecord(nativeObj, ref managedObj);
   }
@@ -378,7 +378,7 @@ internal partial class Module1
     _api_proxytype_tag_owner tag)
   {
     if (*(long*) nativeObj == 0L)
-      managedObj = (UnitConversionOptionsProxy) null;
+      managedObj = null;
     else
       TakeUnitConversionOptions(nativeObj, ref managedObj);
   }
@@ -405,8 +405,8 @@ internal partial class Module1
     ref AdvancedGeolocationDataProxy managedObj,
     _api_proxytype_tag_refclass tag)
   {
-    if ((IntPtr) nativeObj == IntPtr.Zero)
-      managedObj = (AdvancedGeolocationDataProxy) null;
+    if (nativeObj == null)
+      managedObj = null;
     else
       managedObj = new AdvancedGeolocationDataProxy(nativeObj, false);
   }
@@ -430,8 +430,8 @@ internal partial class Module1
     ref BasicGeolocationDataProxy managedObj,
     _api_proxytype_tag_refclass tag)
   {
-    if ((IntPtr) nativeObj == IntPtr.Zero)
-      managedObj = (BasicGeolocationDataProxy) null;
+    if (nativeObj == null)
+      managedObj = null;
     else
       managedObj = new BasicGeolocationDataProxy(nativeObj, false);
   }
@@ -441,8 +441,8 @@ internal partial class Module1
     ref DerivedGeolocationDataProxy managedObj,
     _api_proxytype_tag_refclass tag)
   {
-    if ((IntPtr) nativeObj == IntPtr.Zero)
-      managedObj = (DerivedGeolocationDataProxy) null;
+    if (nativeObj == null)
+      managedObj = null;
     else
       managedObj = new DerivedGeolocationDataProxy(nativeObj, false);
   }
@@ -452,8 +452,8 @@ internal partial class Module1
     ref EngineeringGeolocationDataProxy managedObj,
     _api_proxytype_tag_refclass tag)
   {
-    if ((IntPtr) nativeObj == IntPtr.Zero)
-      managedObj = (EngineeringGeolocationDataProxy) null;
+    if (nativeObj == null)
+      managedObj = null;
     else
       managedObj = new EngineeringGeolocationDataProxy(nativeObj, false);
   }
@@ -525,8 +525,8 @@ internal partial class Module1
     ref LoadGeolocationDataProxy managedObj,
     _api_proxytype_tag_refclass tag)
   {
-    if ((IntPtr) nativeObj == IntPtr.Zero)
-      managedObj = (LoadGeolocationDataProxy) null;
+    if (nativeObj == null)
+      managedObj = null;
     else
       managedObj = new LoadGeolocationDataProxy(nativeObj, false);
   }
@@ -558,7 +558,7 @@ internal partial class Module1
   internal static unsafe BitmapCursor* SetJsonRecordPointer(BitmapCursor* h, GeolocationJsonRecord* ptr)
   {
     IntPtr num;
-    if ((IntPtr) ptr == IntPtr.Zero)
+    if (ptr == null)
       num = IntPtr.Zero;
     else
       num = new IntPtr((void*) CloneReferenceable((ReferenceableClass*) ptr));
@@ -581,7 +581,7 @@ internal partial class Module1
   internal static unsafe IndexCache* SetBoundingBoxPointer(IndexCache* h, GeolocationBoundingBox* ptr)
   {
     IntPtr num;
-    if ((IntPtr) ptr == IntPtr.Zero)
+    if (ptr == null)
       num = IntPtr.Zero;
     else
       num = new IntPtr((void*) CloneReferenceable((ReferenceableClass*) ptr));
@@ -599,7 +599,7 @@ internal partial class Module1
   internal static unsafe OffsetTable* SetCoordinatePointer(OffsetTable* h, GeographicalCoordinate* ptr)
   {
     IntPtr num;
-    if ((IntPtr) ptr == IntPtr.Zero)
+    if (ptr == null)
       num = IntPtr.Zero;
     else
       num = new IntPtr((void*) CloneReferenceable((ReferenceableClass*) ptr));
@@ -609,7 +609,7 @@ internal partial class Module1
 
   internal static unsafe NativeGcHandle* AllocTypeGcHandle(NativeGcHandle* h, Type t)
   {
-    IntPtr num = (IntPtr) GCHandle.Alloc((object) t);
+    IntPtr num = (IntPtr) GCHandle.Alloc(t);
     *(long*) h = (long) num;
     return h;
   }
@@ -622,7 +622,7 @@ internal partial class Module1
   internal static unsafe bool VectorHasData(CoordinateSystems.VectorHandle* h)
   {
     long num = *(long*) h;
-    return (IntPtr) num != IntPtr.Zero;
+    return num != 0L;
   }
 
   internal static unsafe CoordinateSystems.VectorHandle* ClearVectorHandle(CoordinateSystems.VectorHandle* h)
@@ -645,7 +645,7 @@ internal partial class Module1
   internal static unsafe TagCache* SetGeolocationDataPointer(TagCache* h, GeolocationData* ptr)
   {
     IntPtr num;
-    if ((IntPtr) ptr == IntPtr.Zero)
+    if (ptr == null)
       num = IntPtr.Zero;
     else
       num = new IntPtr((void*) CloneReferenceable((ReferenceableClass*) ptr));
@@ -661,13 +661,13 @@ internal partial class Module1
   internal static unsafe void* DeleteJsonRecord(ContextSlot* h, uint flags)
   {
     GeolocationJsonRecord* geolocationJsonRecordPtr = (GeolocationJsonRecord*) *(long*) h;
-    if ((IntPtr) geolocationJsonRecordPtr != IntPtr.Zero)
+    if (geolocationJsonRecordPtr != null)
     {
       ResetJsonRecord(geolocationJsonRecordPtr);
       FreeBlock((void*) geolocationJsonRecordPtr);
     }
     *(long*) h = 0L;
-    if (((int) flags & 1) != 0)
+    if ((flags & 1) != 0)
       delete((void*) h, 8UL);
     return (void*) h;
   }
@@ -675,7 +675,7 @@ internal partial class Module1
   internal static unsafe void* DeleteJsonRecordLink(BitmapCursor* h, uint flags)
   {
     ReleaseProxyLink((ProxyLink*) h);
-    if (((int) flags & 1) != 0)
+    if ((flags & 1) != 0)
       delete((void*) h, 8UL);
     return (void*) h;
   }
@@ -683,7 +683,7 @@ internal partial class Module1
   internal static unsafe void* DeleteBoundingBoxLink(IndexCache* h, uint flags)
   {
     ReleaseProxyLink((ProxyLink*) h);
-    if (((int) flags & 1) != 0)
+    if ((flags & 1) != 0)
       delete((void*) h, 8UL);
     return (void*) h;
   }
@@ -691,7 +691,7 @@ internal partial class Module1
   internal static unsafe void* DeleteCoordinateLink(OffsetTable* h, uint flags)
   {
     ReleaseProxyLink((ProxyLink*) h);
-    if (((int) flags & 1) != 0)
+    if ((flags & 1) != 0)
       delete((void*) h, 8UL);
     return (void*) h;
   }
@@ -699,7 +699,7 @@ internal partial class Module1
   internal static unsafe void* DeleteGeolocationDataLink(TagCache* h, uint flags)
   {
     ReleaseProxyLink((ProxyLink*) h);
-    if (((int) flags & 1) != 0)
+    if ((flags & 1) != 0)
       delete((void*) h, 8UL);
     return (void*) h;
   }
@@ -707,7 +707,7 @@ internal partial class Module1
   internal static unsafe void* DeleteBaseLink(MaskTable* h, uint flags)
   {
     ReleaseProxyLink((ProxyLink*) h);
-    if (((int) flags & 1) != 0)
+    if ((flags & 1) != 0)
       delete((void*) h, 8UL);
     return (void*) h;
   }
@@ -946,7 +946,7 @@ internal partial class Module1
   internal static unsafe bool ListHasData(CoordinateSystems.ListHandle* h)
   {
     long num = *(long*) h;
-    return (IntPtr) num != IntPtr.Zero;
+    return num != 0L;
   }
 
   internal static unsafe std.PointerIterator* SetPointerIteratorTarget(std.PointerIterator* h, ContextSlot* _Ptr)
