@@ -8,7 +8,7 @@ using System.Threading;
 internal unsafe partial class Module1
 {
     // A critical section holds a handle to the monitor that stands for it.
-    internal static int TryLockCriticalSection(_RTL_CRITICAL_SECTION* section, uint spinCount, uint flags)
+    internal static int InitializeCriticalSectionEx(_RTL_CRITICAL_SECTION* section, uint spinCount, uint flags)
     {
         *(IntPtr*)section = GCHandle.ToIntPtr(GCHandle.Alloc(new object()));
         return 1;
@@ -75,7 +75,7 @@ internal unsafe partial class Module1
         *(long*)holder = 0L;
     }
 
-    internal static void LoadAtomicFlag(std.AtomicFlag* counter, int value, std.memory_order order) => Interlocked.Add(ref *(int*)counter, value);
+    internal static void AtomicFetchAdd(std.AtomicFlag* counter, int value, std.memory_order order) => Interlocked.Add(ref *(int*)counter, value);
 
     // The pointer a fancy pointer or iterator stands for.
     internal static sbyte* AllocateNarrowBuffer(sbyte* p) => p;

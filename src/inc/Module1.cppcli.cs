@@ -55,7 +55,7 @@ internal unsafe partial class Module1
     {
         uint error;
         int hr = 0;
-        if (TryLockCriticalSection((_RTL_CRITICAL_SECTION*)section, 0, 0) == 0)
+        if (InitializeCriticalSectionEx((_RTL_CRITICAL_SECTION*)section, 0, 0) == 0)
         {
             error = GetLastError();
             uint result;
@@ -245,7 +245,7 @@ internal unsafe partial class Module1
         token = (std.stop_token*)(state);
         if (token != (std.stop_token*)0)
         {
-            LoadAtomicFlag((std.AtomicFlag*)token, 1, std.memory_order.memory_order_relaxed);
+            AtomicFetchAdd((std.AtomicFlag*)token, 1, std.memory_order.memory_order_relaxed);
         }
         pResult = self;
         return pResult;
