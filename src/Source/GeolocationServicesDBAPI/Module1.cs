@@ -955,9 +955,9 @@ internal partial class Module1
     return h;
   }
 
-  internal static unsafe CachedLocationSet* CastProxySourceToTarget(RetryCounter* h) => (CachedLocationSet*) GetReferenceableFromProxy((ProxyLink*) h);
+  internal static unsafe CachedLocationSet* GetCachedLocationSetPointer(RetryCounter* h) => (CachedLocationSet*) GetReferenceableFromProxy((ProxyLink*) h);
 
-  internal static unsafe CachedLocation* CastProxySourceAltToTarget(SpinGate* h) => (CachedLocation*) GetReferenceableFromProxy((ProxyLink*) h);
+  internal static unsafe CachedLocation* GetCachedLocationPointer(SpinGate* h) => (CachedLocation*) GetReferenceableFromProxy((ProxyLink*) h);
 
   internal static unsafe std.ListNode* ZeroListNode(std.ListNode* h)
   {
