@@ -841,7 +841,7 @@ internal unsafe partial class Module1
     internal static long GetMaxLongValue()
     {
         long pResult;
-        pResult = unchecked((long)(0x7fffffffffffffff));
+        pResult = long.MaxValue;
         return pResult;
     }
     internal static std.CharStringValue* ReturnCharStringValueArg(std.CharStringValue* _Val)
