@@ -42,10 +42,10 @@ public unsafe class RuntimeHelperTests
         for (int i = 0; i < 3; i++) Assert.NotSame(before[i], MapOfBridgeCreators.find(types[i]));
     }
 
-    static IDisposable G(nint p, bool? o) => o is bool b ? new IGeolocationServerNativeWrapper((IGeolocationServer*)p, b) : new IGeolocationServerNativeWrapper((IGeolocationServer*)p);
-    static IDisposable C(nint p, bool? o) => o is bool b ? new ICreateGeolocationServerNativeWrapper((ICreateGeolocationServer*)p, b) : new ICreateGeolocationServerNativeWrapper((ICreateGeolocationServer*)p);
-    static IDisposable L(nint p, bool? o) => o is bool b ? new ILoadGeolocationServerNativeWrapper((ILoadGeolocationServer*)p, b) : new ILoadGeolocationServerNativeWrapper((ILoadGeolocationServer*)p);
-    static readonly Func<nint, bool?, IDisposable>[] Wrappers = { G, C, L };
+    static IDisposable WrapGeolocationServer(nint p, bool? o) => o is bool b ? new IGeolocationServerNativeWrapper((IGeolocationServer*)p, b) : new IGeolocationServerNativeWrapper((IGeolocationServer*)p);
+    static IDisposable WrapCreateGeolocationServer(nint p, bool? o) => o is bool b ? new ICreateGeolocationServerNativeWrapper((ICreateGeolocationServer*)p, b) : new ICreateGeolocationServerNativeWrapper((ICreateGeolocationServer*)p);
+    static IDisposable WrapLoadGeolocationServer(nint p, bool? o) => o is bool b ? new ILoadGeolocationServerNativeWrapper((ILoadGeolocationServer*)p, b) : new ILoadGeolocationServerNativeWrapper((ILoadGeolocationServer*)p);
+    static readonly Func<nint, bool?, IDisposable>[] Wrappers = { WrapGeolocationServer, WrapCreateGeolocationServer, WrapLoadGeolocationServer };
 
     [Fact]
     public void ServerWrappersReleaseTheServerOnDisposeOnlyWhenOwning()
